@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// YES is zero, so an unset result reads as YES.
+/// </summary>
+public enum AndroidDialogResult  {
+	YES    = 0,
+	NO     = 1,
+	RATED  = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED   = 5
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Undefined is 3, not zero; an unset value reads as Send.
+/// </summary>
+public enum FB_RequestActionType  {
+	Send = 0,
+	AskFor = 1,
+	Turn = 2,
+	Undefined = 3
+}

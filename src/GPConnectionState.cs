@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Values rise with progress, from unconfigured 0 to connected 3.
+/// </summary>
+public enum GPConnectionState  {
+	STATE_UNCONFIGURED = 0,
+	STATE_DISCONNECTED = 1,
+	STATE_CONNECTING = 2,
+	STATE_CONNECTED = 3
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Not in numeric order, and SERVICE_UPDATING is 18, so the values are not contiguous.
+/// </summary>
+public enum GP_PlayServicesStatus  {
+	
+	SUCCESS = 0,
+	SERVICE_MISSING = 1,
+	SERVICE_UPDATING = 18,
+	SERVICE_VERSION_UPDATE_REQUIRED = 2,
+	SERVICE_DISABLED = 3,
+	SERVICE_INVALID = 9
+}

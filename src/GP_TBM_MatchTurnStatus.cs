@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Invited is zero, so an unset turn status reads as invited.
+/// </summary>
+public enum GP_TBM_MatchTurnStatus : int {
+	MATCH_TURN_STATUS_INVITED = 0,
+	MATCH_TURN_STATUS_MY_TURN = 1,
+	MATCH_TURN_STATUS_THEIR_TURN = 2,
+	MATCH_TURN_STATUS_COMPLETE = 3
+	
+}

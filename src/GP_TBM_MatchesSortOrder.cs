@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Most recent first is zero, so an unset order defaults to it.
+/// </summary>
+public enum GP_TBM_MatchesSortOrder  {
+	SORT_ORDER_MOST_RECENT_FIRST = 0,
+	SORT_ORDER_SOCIAL_AGGREGATION = 1
+}
