@@ -880,7 +880,7 @@ public class HealthScript : MonoBehaviour
     {
         if (imOnFire == true)
         {
-            StartCoroutine("EndFireAfterTime", PlayerActiveSkills.fireArrowSpearStats[0]);
+            StartCoroutine("EndFireAfterTime", (int)PlayerActiveSkills.fireArrowSpearStats[0]);
 
         }
 
@@ -895,13 +895,13 @@ public class HealthScript : MonoBehaviour
             }
                 
             
-            StartCoroutine("ChangeSpeedAfterTime", PlayerActiveSkills.iceArrowSpearStats[0]);
+            StartCoroutine("ChangeSpeedAfterTime", (int)PlayerActiveSkills.iceArrowSpearStats[0]);
         }
         if (imOnPoison == true)
         {
             // Replaces attack rather than reducing it again, so repeated poison hits do not stack.
             attackDMG = DMGModyficator;
-            StartCoroutine("ChangeDMGAfterTime", PlayerActiveSkills.poisonArrowSpearStats[0]);
+            StartCoroutine("ChangeDMGAfterTime", (int)PlayerActiveSkills.poisonArrowSpearStats[0]);
         }
 
 

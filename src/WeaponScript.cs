@@ -174,12 +174,12 @@ public class WeaponScript : MonoBehaviour
 
 		playerSkills = new PlayerSkills ();
 
-		// Relies on UnitType order: archers up to Archer4, spearmen up to Spearman1, then acid.
-		if (PlayerData.myActualUnit <= UnitType.Archer4) 
+		// Relies on UnitType order: archers up to GoldenArcher, spearmen up to BlackSpearman, then acid.
+		if (PlayerData.myActualUnit <= UnitType.GoldenArcher) 
 		{
 			shotPrefab = Resources.Load ("Weapons/NormalArrow", typeof(Transform)) as Transform;
 		}
-		else if (PlayerData.myActualUnit > UnitType.Archer4 && PlayerData.myActualUnit <= UnitType.Spearman1) 
+		else if (PlayerData.myActualUnit > UnitType.GoldenArcher && PlayerData.myActualUnit <= UnitType.BlackSpearman) 
 		{
 			shotPrefab = Resources.Load ("Weapons/NormalSpear", typeof(Transform)) as Transform;
 		}

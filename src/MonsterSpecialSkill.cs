@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MonsterSpecialSkill : MonoBehaviour {
+
+	public static bool bossFreezeBeam;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerActions : MonoBehaviour {
+
+	public static AchievementName achievementName;
+	public static bool showAchievementUnlock;
+}
