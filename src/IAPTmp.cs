@@ -1,10 +1,28 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The store screen: starts the store once and shows one loaded product on each purchase button,
+/// in order.
+/// </summary>
 public class IAPTmp : MonoBehaviour {
 
 	public static IAPTmp instance;
+	public PurchaseButton[] purchaseButtons;
+
+	void Awake () {
+		instance = this;
+	}
+
+	void Start () {
+		if (!IAPManager.isInited) {
+			IAPManager.init();
+		}
+	}
 
 	public void AllProductsLoaded (List<PRODUCT> products) {
+		for (int i = 0; i < purchaseButtons.Length && i < products.Count; i++) {
+			purchaseButtons[i].Init(products[i]);
+		}
 	}
 }
