@@ -162,6 +162,7 @@ public class Login : MonoBehaviour {
 
 	public void LoadScore(int number)
 	{
+		GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderBoardsLoaded;
 		if (number == 1)
 		{
 			// Loads up to 100 entries around the player. Numbers outside 1 to 4 load nothing.

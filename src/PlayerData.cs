@@ -118,6 +118,14 @@ public class PlayerData : MonoBehaviour {
     }
 
     /// <summary>
+    /// The mute toggle: flips the mute flag and applies it.
+    /// </summary>
+    public void ToggleMute() {
+        audioIsMuted = !audioIsMuted;
+        MuteCheck();
+    }
+
+    /// <summary>
     /// Writes pending PlayerPrefs to disk, so changes are not lost when the game is closed.
     /// </summary>
     void OnApplicationQuit() {

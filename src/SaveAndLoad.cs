@@ -308,6 +308,7 @@ public static class SaveAndLoad{
 
 		}
 
+		PlayerData.myActualGold = LoadGold ();
 		PlayerData.myActualSkills.Clear ();
 		LoadMyActualSkills ();
 		PlayerData.myActualTower = LoadMyActualTower ();

@@ -3,6 +3,8 @@ using UnityEngine;
 public class StartCampaign : MonoBehaviour {
     void Start()
     {
+        // The story scene opens a new game: it writes the starting loadout.
+        SaveAndLoad.NewGameSave();
         //Wywołaj metodę LoadLevel po 2 sekundach.
         Invoke("LoadLevel", 2);
     }
