@@ -12,7 +12,6 @@ public class MainMenuTests : World
             PlayerPrefs.SetInt("endlessPoints" + i, 1000 - i * 100);
         }
         PlayerPrefs.SetInt("Achievement" + (int)AchievementName.Shopaholic, 1);
-        Host.RegisterScene("MainMenu", Scenes.MainMenu);
         Host.LoadScene("MainMenu");
         Host.Step();
 

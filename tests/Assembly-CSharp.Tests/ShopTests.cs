@@ -5,8 +5,6 @@ public class ShopTests : World
 {
     Shop OpenShop()
     {
-        Host.RegisterScene("MainMenu", Scenes.MainMenu);
-        Host.RegisterScene("Shop", Scenes.Shop);
         Host.LoadScene("MainMenu");
         Host.Step();
         Object.FindObjectOfType<MainMenuEvents>().ChangeScene("Shop");

@@ -21,8 +21,17 @@ public abstract class World
     {
         saveFolder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", saveFolder);
+        Restart();
+    }
+
+    /// <summary>
+    /// A new run of the game: the engine and the game's statics start afresh; the saved files stay.
+    /// </summary>
+    protected static void Restart()
+    {
         Host.Reset();
         ResetStatics();
+        TestScenes.Register();
     }
 
     /// <summary>
@@ -41,6 +50,69 @@ public abstract class World
         {
             field.SetValue(null, value is IList list ? Activator.CreateInstance(field.FieldType, list) : value);
         }
+    }
+
+    /// <summary>
+    /// A battle on level 1 as the game gets there: a new game (the main menu, then the story
+    /// scene's loadout), the given skills at level 1 added to the save, the main menu loading it.
+    /// </summary>
+    protected static void StartBattle(params SkillType[] skills)
+    {
+        Host.LoadScene("MainMenu");
+        Host.Step();
+        Host.LoadScene("StoryScene");
+        Host.Step();
+        for (int i = 0; i < skills.Length; i++)
+        {
+            PlayerPrefs.SetInt("Skill" + (i + 1), (int)skills[i]);
+            PlayerPrefs.SetInt("SkillsLevel" + (int)skills[i], 1);
+        }
+        Host.LoadScene("MainMenu");
+        Host.Step();
+        Host.LoadScene("Level1");
+        Host.Step();
+        Host.Step();
+    }
+
+    /// <summary>
+    /// Taps at the nearest living monster every half second until the end menu shows.
+    /// </summary>
+    protected static void PlayToTheEnd()
+    {
+        for (float time = 0; time < 120 && GameObject.Find("Koniec") == null; time += 0.5f)
+        {
+            HealthScript target = null;
+            foreach (string name in new[] { "SmallMonster(Clone)", "Caterpillar(Clone)", "Ant(Clone)" })
+            {
+                GameObject monster = GameObject.Find(name);
+                if (monster != null && monster.GetComponent<HealthScript>().HP > 0 && (target == null || monster.transform.position.x < target.transform.position.x))
+                {
+                    target = monster.GetComponent<HealthScript>();
+                }
+            }
+            if (target != null)
+            {
+                TapAt(target.transform.position.x, target.transform.position.y);
+            }
+            Host.Run(0.5f);
+        }
+    }
+
+    protected static HealthScript Spawn(string monster, float x)
+    {
+        GameObject prefab = Resources.Load("Monsters/" + monster, typeof(GameObject)) as GameObject;
+        HealthScript spawned = ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, Scenes.Ground, 0), prefab.transform.rotation)).GetComponent<HealthScript>();
+        PlayerData.EnemysNumber++;
+        return spawned;
+    }
+
+    /// <summary>
+    /// A tap on a world point, and the frame that sees it.
+    /// </summary>
+    protected static void TapAt(float x, float y)
+    {
+        Host.Tap(new Vector3(x + Screen.width / 2, y + Screen.height / 2, 0));
+        Host.Step();
     }
 
     protected static T Find<T>(string name) where T : Component
