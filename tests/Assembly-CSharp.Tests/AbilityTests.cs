@@ -10,9 +10,9 @@ public class AbilityTests : World
         StartBattle(SkillType.FlameFloor);
         PlayerAbilities abilities = Object.FindObjectOfType<PlayerAbilities>();
         abilities.FlameFloor();
-        TapAt(0, Scenes.Ground);
+        Program.TapAt(0, Scenes.Ground);
         Host.Step();
-        TapAt(-700, 300);
+        Program.TapAt(-700, 300);
         GameObject floor = GameObject.Find("FlameFloor(Clone)");
         Assert.False(PlayerAbilities.flameFloorActivation);
         Assert.Equal(new Vector3(0, Scenes.Ground, 0), floor.transform.position);
@@ -39,7 +39,7 @@ public class AbilityTests : World
         PlayerAbilities abilities = Object.FindObjectOfType<PlayerAbilities>();
         abilities.iceWallStartHP = 4;
         abilities.IceWall();
-        TapAt(-300, Scenes.Ground);
+        Program.TapAt(-300, Scenes.Ground);
         Host.Step();
         HealthScript monster = Spawn("SmallMonster", -100);
         monster.HP = 100;

@@ -12,7 +12,7 @@ public class FreezeBeamTests : World
         boss.GetComponent<BossScript>().ActivateFreezeBeam();
         Host.Step();
         Host.Step();
-        TapAt(-300, Scenes.Ground);
+        Program.TapAt(-300, Scenes.Ground);
         Host.Step();
         Assert.Equal(0, PlayerData.Shots);
         Assert.True(Find<ParticleSystem>("IceEffect").renderer.enabled);
@@ -20,7 +20,7 @@ public class FreezeBeamTests : World
 
         Host.Run(3);
         Assert.False(boss.transform.FindChild("BeamShooter").FindChild("Beam").renderer.enabled);
-        TapAt(-300, Scenes.Ground);
+        Program.TapAt(-300, Scenes.Ground);
         Assert.Equal(1, PlayerData.Shots);
         Assert.False(Find<ParticleSystem>("IceEffect").renderer.enabled);
 

@@ -33,7 +33,7 @@ public class NewGameTests : World
     {
         PlayerPrefs.SetInt("Gold", 500);
         StartBattle();
-        PlayToTheEnd();
+        Program.PlayBattle();
         Assert.Equal("You Won !!!", TextOf("Koniec"));
         Assert.Equal(500 + TowerScript.coins, PlayerPrefs.GetInt("Gold", 0));
         Assert.True(TowerScript.coins > 0);

@@ -74,45 +74,12 @@ public abstract class World
         Host.Step();
     }
 
-    /// <summary>
-    /// Taps at the nearest living monster every half second until the end menu shows.
-    /// </summary>
-    protected static void PlayToTheEnd()
-    {
-        for (float time = 0; time < 120 && GameObject.Find("Koniec") == null; time += 0.5f)
-        {
-            HealthScript target = null;
-            foreach (string name in new[] { "SmallMonster(Clone)", "Caterpillar(Clone)", "Ant(Clone)" })
-            {
-                GameObject monster = GameObject.Find(name);
-                if (monster != null && monster.GetComponent<HealthScript>().HP > 0 && (target == null || monster.transform.position.x < target.transform.position.x))
-                {
-                    target = monster.GetComponent<HealthScript>();
-                }
-            }
-            if (target != null)
-            {
-                TapAt(target.transform.position.x, target.transform.position.y);
-            }
-            Host.Run(0.5f);
-        }
-    }
-
     protected static HealthScript Spawn(string monster, float x)
     {
         GameObject prefab = Resources.Load("Monsters/" + monster, typeof(GameObject)) as GameObject;
         HealthScript spawned = ((GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, Scenes.Ground, 0), prefab.transform.rotation)).GetComponent<HealthScript>();
         PlayerData.EnemysNumber++;
         return spawned;
-    }
-
-    /// <summary>
-    /// A tap on a world point, and the frame that sees it.
-    /// </summary>
-    protected static void TapAt(float x, float y)
-    {
-        Host.Tap(new Vector3(x + Screen.width / 2, y + Screen.height / 2, 0));
-        Host.Step();
     }
 
     protected static T Find<T>(string name) where T : Component
