@@ -224,7 +224,6 @@ public static class Scenes
         Host.AnimatorEvent(animator, "isShooting", true, 0.3f, "StopShooting");
         unit.AddComponent<UnitScript>();
         GameObject shot = Obj("Shot", unit.transform, 60, 0);
-        shot.AddComponent<AudioSource>().clip = Host.Blank<AudioClip>("Bow");
         shot.AddComponent<WeaponScript>().mainMenu = pauseMenu;
         shot.AddComponent<ShotScript>();
         return unit;
@@ -298,6 +297,7 @@ public static class Scenes
         GameObject shot = Host.MakePrefab(name);
         shot.tag = element;
         shot.AddComponent<SpriteRenderer>();
+        shot.AddComponent<AudioSource>().clip = Host.Blank<AudioClip>("Bow");
         Collider<BoxCollider2D>(shot, new Vector2(40, 10), true);
         shot.AddComponent<ShotScript>().damage = 5;
         shot.AddComponent<ArrowRotator>().arrowRottationTime = 100;
