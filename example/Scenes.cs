@@ -14,7 +14,7 @@ public static class Scenes
     /// </summary>
     public const float Ground = -200;
 
-    static readonly string[] Monsters = { "SmallMonster", "Caterpillar", "Ant" };
+    public static readonly string[] Monsters = { "SmallMonster", "Caterpillar", "Ant" };
 
     public static void Register()
     {
@@ -109,10 +109,32 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A campaign battle: the tower on the left, the unit on it, monsters walking in from the
-    /// right in two short waves.
+    /// A campaign battle: the battlefield, and monsters walking in from the right in two short
+    /// waves.
     /// </summary>
     public static void Battle()
+    {
+        Battlefield();
+        EnemyWavesSystem waves = Obj("Waves").AddComponent<EnemyWavesSystem>();
+        waves.enemies = new GameObject[16];
+        for (int i = 0; i < waves.enemies.Length; i++)
+        {
+            waves.enemies[i] = Resources.Load("Monsters/" + Monsters[i % Monsters.Length], typeof(GameObject)) as GameObject;
+        }
+        waves.enemies[14] = Resources.Load("Monsters/Boss", typeof(GameObject)) as GameObject;
+        waves.monstersIds0 = "0,2";
+        waves.monstersIds1 = "1,2";
+        for (int i = 2; i < 20; i++)
+        {
+            typeof(EnemyWavesSystem).GetField("monstersIds" + i).SetValue(waves, string.Empty);
+        }
+    }
+
+    /// <summary>
+    /// What every battle has: the HUD and end menu, the tower on the left with the unit on it, the
+    /// loadout, the skills and abilities, the music and the monsters' spawn points on the right.
+    /// </summary>
+    public static void Battlefield()
     {
         foreach (string name in new[] { "Gold", "Score", "Wave", "PerfectWave", "100Accuracy" })
         {
@@ -197,19 +219,6 @@ public static class Scenes
         foreach (string name in new[] { "SmallSpawner", "AntSpawner", "FlyingMonsterSpawner", "Tripod1Spawner", "Tripod2Spawner", "ExecSpawner", "Boss1Spawner", "Boss2Spawner" })
         {
             Obj(name, null, 1000, Ground);
-        }
-        EnemyWavesSystem waves = Obj("Waves").AddComponent<EnemyWavesSystem>();
-        waves.enemies = new GameObject[16];
-        for (int i = 0; i < waves.enemies.Length; i++)
-        {
-            waves.enemies[i] = Resources.Load("Monsters/" + Monsters[i % Monsters.Length], typeof(GameObject)) as GameObject;
-        }
-        waves.enemies[14] = Resources.Load("Monsters/Boss", typeof(GameObject)) as GameObject;
-        waves.monstersIds0 = "0,2";
-        waves.monstersIds1 = "1,2";
-        for (int i = 2; i < 20; i++)
-        {
-            typeof(EnemyWavesSystem).GetField("monstersIds" + i).SetValue(waves, string.Empty);
         }
     }
 
