@@ -65,11 +65,12 @@ public static class Program
     }
 
     /// <summary>
-    /// Taps at the nearest living monster every half second until the end menu shows.
+    /// Taps at the nearest living monster every half second (or as given) until the end menu
+    /// shows.
     /// </summary>
-    public static void PlayBattle()
+    public static void PlayBattle(float tapEvery = 0.5f)
     {
-        for (float time = 0; time < 120 && GameObject.Find("Koniec") == null; time += 0.5f)
+        for (float time = 0; time < 120 && GameObject.Find("Koniec") == null; time += tapEvery)
         {
             HealthScript target = null;
             foreach (string name in new[] { "SmallMonster(Clone)", "Caterpillar(Clone)", "Ant(Clone)" })
@@ -84,7 +85,7 @@ public static class Program
             {
                 TapAt(target.transform.position.x, target.transform.position.y);
             }
-            Host.Run(0.5f);
+            Host.Run(tapEvery);
         }
     }
 }

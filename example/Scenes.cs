@@ -153,6 +153,7 @@ public static class Scenes
         endMenu.SetActive(false);
         GameObject pauseMenu = Obj("PauseMenu");
         pauseMenu.SetActive(false);
+        Obj("MenuButtons").AddComponent<MainMenuEvents>();
         GameObject popup = Picture("AchievementPopup").gameObject;
         popup.SetActive(false);
         Obj("Actions").AddComponent<PlayerActions>().achievementPopup = popup;
@@ -205,7 +206,7 @@ public static class Scenes
 
         foreach (string name in new[] { "FlameSystem", "IcingSystem", "PoisonSystem", "DustParticle", "IceEffect" })
         {
-            Particles(name);
+            Particles(name).renderer.enabled = false;
         }
         Obj("Skills").AddComponent<PlayerActiveSkills>();
         Obj("Abilities", null, 0, 300).AddComponent<PlayerAbilities>();
@@ -315,7 +316,7 @@ public static class Scenes
         return shot;
     }
 
-    static GameObject Monster(string name, float hp, int gold, int points)
+    public static GameObject Monster(string name, float hp, int gold, int points)
     {
         GameObject monster = Host.MakePrefab(name);
         monster.tag = "Monster";
@@ -331,7 +332,7 @@ public static class Scenes
         health.enemyHpBar = Obj("enemyHPBarSlider", monster.transform).AddComponent<Slider>();
         foreach (string effect in new[] { "FlameEffect2", "IceEffect", "PoisonEffect" })
         {
-            Particles(effect, monster.transform);
+            Particles(effect, monster.transform).renderer.enabled = false;
         }
         Host.AddResource("Monsters/" + name, monster);
         return monster;

@@ -367,8 +367,8 @@ public class EndlessMode : MonoBehaviour
         if (newWaveStats)
         {
         actualWave += 1;
-        CheckTierChange();
         CheckPerfectWave();
+        CheckTierChange();
         // Must follow CheckTierChange, which may reset actualWave to 0 at a cycle end; index 30
         // would be out of range.
         spawnPoins = spawnsPointsInWave[actualWave];

@@ -795,10 +795,6 @@ public class HealthScript : MonoBehaviour
                 {
                     collider2D.enabled = true;
                 }
-                if (shot.name == "ExplodingSpear(Clone)")
-                {
-                    shot.GetComponent<ArrowRotator>().ExplodingSpearSkill();
-                }
                 // The exploding spear is kept so it can hit more enemies. Other shots are
                 // consumed.
                 if (shot.name != "ExplodingSpear(Clone)")

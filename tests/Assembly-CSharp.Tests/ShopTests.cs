@@ -55,4 +55,50 @@ public class ShopTests : World
         Assert.Equal(new[] { 1, 2, 1, 2 }, new[] { PlayerPrefs.GetInt("Tower", 0), PlayerPrefs.GetInt("towerListLegth", 0), PlayerPrefs.GetInt("tower0", 0), PlayerPrefs.GetInt("TowersLevel1", 0) });
         Assert.Empty(Host.Errors);
     }
+
+    static bool Unlocked(string item)
+    {
+        return Find<UnityEngine.UI.Image>(item).color.r == 1f;
+    }
+
+    [Fact]
+    public void CostsGrowPerLevelAndItemsUnlockByTheRules()
+    {
+        PlayerPrefs.SetInt("Gold", 100000);
+        PlayerPrefs.SetInt("PlayerGameLevel", 3);
+        PlayerPrefs.SetInt("AllSkillsUpgrades", 3);
+        PlayerPrefs.SetInt("SpecialGameLevel1", 28);
+        PlayerPrefs.SetInt("LevelToDifficulty28", (int)GameDifficulty.Hard);
+        Shop shop = OpenShop();
+        Assert.Equal(new[] { true, false, false, true }, new[] { Unlocked("ArmourdeArcher"), Unlocked("FrostArcher"), Unlocked("Spikes"), Unlocked("FriendlyMonster") });
+
+        // Ice Arrow at level 2 opens Resistant Armour, which at level 3 opens Double Arrows; with
+        // their upgrades the paid ones reach the five that open Spikes.
+        Assert.False(Unlocked("ResistantArmour"));
+        shop.ActualSelectedSkill((int)SkillType.IceArrow);
+        shop.SetCost(100);
+        shop.Buy();
+        shop.Upgrade();
+        Assert.True(Unlocked("ResistantArmour"));
+        shop.ActualSelectedSkill((int)SkillType.ResistantArmour);
+        shop.SetCost(100);
+        shop.Buy();
+        Assert.False(Unlocked("DoubleArrows") || Unlocked("Spikes"));
+        shop.Upgrade();
+        shop.Upgrade();
+        Assert.Equal("Cost: 274", TextOf("txt_Cost"));
+        Assert.True(Unlocked("DoubleArrows") && Unlocked("Spikes"));
+
+        shop.ActualSelectedTower((int)TowerType.LightWoodenTower);
+        shop.SetCost(200);
+        shop.Buy();
+        Assert.Equal("Cost: 290", TextOf("txt_Cost2"));
+        shop.ActualSelectedUnit((int)UnitType.ArmourdeArcher);
+        shop.SetCost(300);
+        shop.Buy();
+        Assert.Equal("Cost: 480", TextOf("txt_Cost2"));
+        shop.Upgrade();
+        Assert.Equal("Cost: MAX LVL", TextOf("txt_Cost2"));
+        Assert.Equal(100000 - 240 - 436 - 200 - 300 - 480, PlayerData.myActualGold);
+    }
 }

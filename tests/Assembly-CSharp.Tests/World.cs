@@ -52,26 +52,50 @@ public abstract class World
         }
     }
 
-    /// <summary>
-    /// A battle on level 1 as the game gets there: a new game (the main menu, then the story
-    /// scene's loadout), the given skills at level 1 added to the save, the main menu loading it.
-    /// </summary>
     protected static void StartBattle(params SkillType[] skills)
     {
+        StartBattle(1, GameDifficulty.Normal, null, skills);
+    }
+
+    /// <summary>
+    /// A battle as the game gets there: a new game (the main menu, then the story scene's
+    /// loadout), then the skills at level 1, the progress up to the level and the rest of the save
+    /// added, the main menu loading it, the level and difficulty chosen on the campaign map.
+    /// </summary>
+    protected static void StartBattle(int level, GameDifficulty difficulty, Action save, params SkillType[] skills)
+    {
+        int progress = Math.Max(level, PlayerPrefs.GetInt("PlayerGameLevel", 1));
         Host.LoadScene("MainMenu");
         Host.Step();
         Host.LoadScene("StoryScene");
         Host.Step();
+        PlayerPrefs.SetInt("PlayerGameLevel", progress);
         for (int i = 0; i < skills.Length; i++)
         {
             PlayerPrefs.SetInt("Skill" + (i + 1), (int)skills[i]);
             PlayerPrefs.SetInt("SkillsLevel" + (int)skills[i], 1);
         }
+        save?.Invoke();
         Host.LoadScene("MainMenu");
         Host.Step();
-        Host.LoadScene("Level1");
+        Host.LoadScene("CampaignMap");
+        CampaignLevelsController map = UnityEngine.Object.FindObjectOfType<CampaignLevelsController>();
+        map.SelectLevel(level);
+        map.SelectDifficulty((int)difficulty);
+        Host.LoadScene("Level" + level);
         Host.Step();
         Host.Step();
+    }
+
+    /// <summary>
+    /// Lets the first monster of the wave reach the tower and hit it once.
+    /// </summary>
+    protected static void DamageTheTower()
+    {
+        for (int i = 0; i < 3000 && TowerScript.TowerHP == TowerScript.TowerMaxHP; i++)
+        {
+            Host.Step();
+        }
     }
 
     protected static HealthScript Spawn(string monster, float x)

@@ -1,0 +1,94 @@
+using UnityEngine;
+using Xunit;
+
+public class MonsterSpecialTests : World
+{
+    [Fact]
+    public void TheBossRetreatsFreezesBlocksAndSummonsAtTheTower()
+    {
+        StartBattle();
+        HealthScript boss = Spawn("Boss", -500);
+        for (int i = 0; i < 600 && !boss.isNearTower; i++)
+        {
+            Host.Step();
+        }
+        int enemies = PlayerData.EnemysNumber;
+        float atTower = boss.transform.position.x;
+        Host.Run(2.5f);
+        Assert.True(boss.goingBack);
+        Assert.True(boss.transform.position.x > atTower + 30);
+        Host.Run(4.3f);
+        Assert.True(WeaponScript.imFreeze);
+        Host.Run(1);
+        Assert.Equal(0.5f, boss.bossBlockModyficator);
+        Host.Run(3);
+        Assert.Equal(1, boss.bossBlockModyficator);
+        Host.Run(2.5f);
+        Assert.Equal(enemies + 2, PlayerData.EnemysNumber);
+        Assert.False(boss.goingBack);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheSmallBugDiesAtTheFirstTouchAndCountsOnce()
+    {
+        StartBattle();
+        GameObject bug = Host.MakePrefab("SmallBug");
+        bug.AddComponent<Animator>();
+        Scenes.Collider<BoxCollider2D>(bug, new Vector2(60, 60), true);
+        bug.AddComponent<SmallBugScript>();
+        Object.Instantiate(bug, new Vector3(0, Scenes.Ground, 0), bug.transform.rotation);
+        int enemies = PlayerData.EnemysNumber;
+        Program.TapAt(0, Scenes.Ground);
+        Host.Run(1);
+        Program.TapAt(0, Scenes.Ground);
+        Host.Run(1);
+        Assert.Equal(1, PlayerData.EnemysKilled);
+        Assert.Equal(enemies - 1, PlayerData.EnemysNumber);
+        Assert.True(GameObject.Find("SmallBug(Clone)").GetComponent<Animator>().GetBool("isDead"));
+    }
+
+    [Fact]
+    public void AnAppearingMonsterBobsUpAndDownThenWalks()
+    {
+        StartBattle();
+        GameObject prefab = Resources.Load("Monsters/Ant", typeof(GameObject)) as GameObject;
+        HealthScript neo = ((GameObject)Object.Instantiate(prefab, new Vector3(300, Scenes.Ground, 0), prefab.transform.rotation)).GetComponent<HealthScript>();
+        neo.isNeo = true;
+        Host.Run(0.5f);
+        Assert.True(neo.transform.position.y > Scenes.Ground + 20);
+        Host.Run(1.5f);
+        Assert.InRange(neo.transform.position.y, Scenes.Ground - 2, Scenes.Ground + 2);
+        Assert.True(neo.transform.position.x < 200);
+    }
+
+    [Fact]
+    public void TheLevel22BossTauntsWalksAwayAndTheLevelIsWon()
+    {
+        Host.RegisterScene("Level22", () =>
+        {
+            Scenes.Battlefield();
+            Scenes.Obj("RhadamanthysCollider", null, 0, Scenes.Ground);
+        });
+        StartBattle(22, GameDifficulty.Normal, null);
+        HealthScript boss = Spawn("Boss", 300);
+        Host.Step();
+        boss.HP = 1;
+        Program.TapAt(300, Scenes.Ground);
+        // Killed, the boss walks on to its stop point, taunts there, then turns away.
+        Host.Run(1);
+        Assert.Equal(60, boss.speed.x);
+        Assert.False(HealthScript.bossIsDead);
+        Assert.Null(GameObject.Find("Koniec"));
+        Host.Run(4);
+        Assert.Equal(0, boss.speed.x);
+        Assert.Equal("Text1", boss.transform.FindChild("Text1").GetComponent<SpriteRenderer>().sprite.name);
+        for (int i = 0; i < 30 && GameObject.Find("Koniec") == null; i++)
+        {
+            Host.Run(1);
+        }
+        Assert.True(boss == null);
+        Assert.True(HealthScript.bossIsDead);
+        Assert.Equal("You Won !!!", TextOf("Koniec"));
+    }
+}
