@@ -462,27 +462,6 @@ public class EndFightSystem : MonoBehaviour {
             }
         }
 
-        if (PlayerData.playerGameLevel <= PlayerData.ActualSelectedLevel && PlayerData.ActualSelectedLevel < 26)
-        {
-            PlayerData.playerGameLevel = PlayerData.ActualSelectedLevel;
-            PlayerData.playerGameLevel++;
-        }
-        else if (PlayerData.ActualSelectedLevel >= 26 && PlayerData.ActualSelectedLevel < 29)
-        {
-            if (PlayerData.specialGameLevel1 < PlayerData.ActualSelectedLevel)
-            {
-                PlayerData.specialGameLevel1 = PlayerData.ActualSelectedLevel;
-                SaveAndLoad.SaveSpecialGameLevel1();
-            }
-        }
-        else
-        {
-            if (PlayerData.specialGameLevel2 < PlayerData.ActualSelectedLevel)
-            {
-                PlayerData.specialGameLevel2 = PlayerData.ActualSelectedLevel;
-                SaveAndLoad.SaveSpecialGameLevel2();
-            }
-        }
         // The 500 gold is added each time this ending completes, including replays.
         PlayerData.myActualGold += 500;
         SaveAndLoad.SaveUpdateLevelToDifficulty(PlayerData.ActualSelectedLevel);
