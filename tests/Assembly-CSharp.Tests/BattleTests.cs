@@ -4,6 +4,20 @@ using Xunit;
 
 public class BattleTests : World
 {
+    /// <summary>
+    /// Two arrows at the first monster of the wave, each given time to land.
+    /// </summary>
+    static GameObject KillTheFirstMonster()
+    {
+        Host.Run(4);
+        GameObject first = GameObject.Find("SmallMonster(Clone)");
+        Program.TapAt(first.transform.position.x, Scenes.Ground);
+        Host.Run(1.5f);
+        Program.TapAt(first.transform.position.x, Scenes.Ground);
+        Host.Run(1.5f);
+        return first;
+    }
+
     [Fact]
     public void TheLoadoutIsAppliedAtTheStart()
     {
@@ -37,12 +51,7 @@ public class BattleTests : World
     public void TapsKillTheMonstersForGoldAndScoreAndTheWinIsSaved()
     {
         StartBattle();
-        Host.Run(4);
-        GameObject first = GameObject.Find("SmallMonster(Clone)");
-        Program.TapAt(first.transform.position.x, Scenes.Ground);
-        Host.Run(1.5f);
-        Program.TapAt(first.transform.position.x, Scenes.Ground);
-        Host.Run(1.5f);
+        GameObject first = KillTheFirstMonster();
         Assert.Equal("Gold: 5", TextOf("Gold"));
         Assert.Equal("Score: 10", TextOf("Score"));
         Assert.True(first == null);
@@ -63,12 +72,7 @@ public class BattleTests : World
         PlayerPrefs.SetInt("endlessPoints0", 50);
         PlayerPrefs.SetInt("endlessPoints1", 5);
         StartBattle();
-        Host.Run(4);
-        GameObject first = GameObject.Find("SmallMonster(Clone)");
-        Program.TapAt(first.transform.position.x, Scenes.Ground);
-        Host.Run(1.5f);
-        Program.TapAt(first.transform.position.x, Scenes.Ground);
-
+        KillTheFirstMonster();
         DamageTheTower();
         Assert.Equal(TowerScript.TowerMaxHP - 2, TowerScript.TowerHP);
         Assert.Null(GameObject.Find("Koniec"));

@@ -33,5 +33,15 @@ public class CampaignMapTests : World
         Host.Step();
         Host.Step();
         Assert.StartsWith("Mission 2: The Plains", TextOf("LoadingSceneText"));
+        Assert.Equal("loading_background1", Find<UnityEngine.UI.Image>("BG_image").sprite.name);
+
+        LoadingScene loading = Object.FindObjectOfType<LoadingScene>();
+        loading.HideText();
+        Assert.Equal(string.Empty, TextOf("LoadingSceneText"));
+        loading.HideText();
+        Assert.StartsWith("Mission 2", TextOf("LoadingSceneText"));
+        loading.ContinueButton();
+        Host.Step();
+        Assert.Equal("Level2", Application.loadedLevelName);
     }
 }

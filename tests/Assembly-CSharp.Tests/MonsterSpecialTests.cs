@@ -91,4 +91,66 @@ public class MonsterSpecialTests : World
         Assert.True(HealthScript.bossIsDead);
         Assert.Equal("You Won !!!", TextOf("Koniec"));
     }
+
+    /// <summary>
+    /// Raanan and Conrad as the level-24 ending spawns them: they walk in from the sides.
+    /// </summary>
+    static void Duelist(string name, string cloud, bool raanan)
+    {
+        if (Resources.Load("Monsters/" + name, typeof(GameObject)) != null)
+        {
+            return;
+        }
+        GameObject duelist = Host.MakePrefab(name);
+        duelist.AddComponent<SpriteRenderer>();
+        duelist.AddComponent<Animator>();
+        Scenes.Obj(cloud, duelist.transform).AddComponent<SpriteRenderer>();
+        HealthScript health = duelist.AddComponent<HealthScript>();
+        health.HP = 1000;
+        health.imRaanan = raanan;
+        health.imConrad = !raanan;
+        health.direction = new Vector2(raanan ? -1 : 1, 0);
+        Host.AddResource("Monsters/" + name, duelist);
+    }
+
+    [Fact]
+    public void TheLevel24BossFallsToRaananAndTheRainOfArrowsEndsTheLevel()
+    {
+        Host.RegisterScene("Level24", () =>
+        {
+            Scenes.Battlefield();
+            Scenes.Obj("RhadamanthysCollider", null, 0, Scenes.Ground);
+            Scenes.Obj("RaananSpawner", null, 700, Scenes.Ground);
+            Scenes.Obj("RaananCollider", null, 300, Scenes.Ground);
+            Scenes.Obj("ConradSpawner", null, -700, 0);
+            Scenes.Obj("ConradCollider", null, -400, 0);
+            Duelist("Raanan", "Text5", true);
+            Duelist("Conrad", "Text12", false);
+        });
+        StartBattle(24, GameDifficulty.Normal, null);
+        HealthScript boss = Spawn("Boss", 100);
+        Host.Step();
+        boss.HP = 1;
+        Program.TapAt(100, Scenes.Ground);
+        Host.Run(7);
+        Assert.True(boss.animator.GetBool("isNearDeath"));
+        HealthScript raanan = GameObject.Find("Raanan(Clone)").GetComponent<HealthScript>();
+        HealthScript conrad = GameObject.Find("Conrad(Clone)").GetComponent<HealthScript>();
+        Host.Run(10);
+        Assert.InRange(raanan.transform.position.x, 290, 300);
+        Assert.InRange(conrad.transform.position.x, -400, -390);
+        Assert.True(boss.animator.GetBool("isDeadFake"));
+
+        for (int i = 0; i < 30 && GameObject.Find("Koniec") == null; i++)
+        {
+            Host.Run(1);
+        }
+        Assert.False(boss.GetComponent<SpriteRenderer>().enabled);
+        Assert.NotNull(GameObject.Find("RainOfArrows(Clone)"));
+        Assert.True(raanan.transform.position.x > 300);
+        Assert.True(HealthScript.bossIsDead);
+        Assert.Equal("You Won !!!", TextOf("Koniec"));
+        Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("Achievement" + (int)AchievementName.NoMoreMonsters, 0), PlayerPrefs.GetInt("Achievement" + (int)AchievementName.WoodForTheWin, 0) });
+        Assert.Empty(Host.Errors);
+    }
 }

@@ -91,6 +91,23 @@ public class ShotSkillTests : World
     }
 
     [Fact]
+    public void DoubleArrowsHitTwiceAndLighterArrowsFlyFaster()
+    {
+        StartBattle(SkillType.DoubleArrows, SkillType.LighterArrows);
+        HealthScript monster = Target(0);
+        Program.TapAt(0, Scenes.Ground);
+        Host.Run(0.1f);
+        // Lighter arrows at level 1 fly at 1.15 times the shot's 1500 a second.
+        Transform arrow = GameObject.Find("NormalArrow(Clone)").transform;
+        float x = arrow.position.x;
+        Host.Run(0.1f);
+        Assert.InRange(arrow.position.x - x, 170, 173);
+        Host.Run(0.5f);
+        Assert.Equal(new[] { 1, 2 }, new[] { PlayerData.Shots, PlayerData.hittedEnemys });
+        Assert.Equal(100 - 2 * 6, monster.HP);
+    }
+
+    [Fact]
     public void TheRepairCrewMendsTheTowerAndSpikesHoldMonstersBack()
     {
         StartBattle(SkillType.RepairCrew, SkillType.Spikes);
