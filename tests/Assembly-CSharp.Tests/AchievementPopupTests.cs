@@ -10,11 +10,7 @@ public class AchievementPopupTests : World
         PlayerPrefs.SetInt("Gold", 20000);
         PlayerPrefs.SetInt("TowersLevel" + (int)TowerType.BlackTower, 2);
         PlayerPrefs.SetInt("Achievement" + (int)AchievementName.UltimateTower, 1);
-        Host.LoadScene("MainMenu");
-        Host.Step();
-        Host.LoadScene("Shop");
-        Host.Step();
-        Shop shop = Object.FindObjectOfType<Shop>();
+        Shop shop = OpenShop();
 
         shop.ActualSelectedTower((int)TowerType.CrystalTower);
         shop.SetCost(1000);

@@ -3,6 +3,19 @@ using Xunit;
 
 public class MonsterSpecialTests : World
 {
+    /// <summary>
+    /// The boss's level, the boss at x with 1 HP left, and the arrow that kills it.
+    /// </summary>
+    static HealthScript KillTheBoss(int level, float x)
+    {
+        StartBattle(level, GameDifficulty.Normal, null);
+        HealthScript boss = Spawn("Boss", x);
+        Host.Step();
+        boss.HP = 1;
+        Program.TapAt(x, Scenes.Ground);
+        return boss;
+    }
+
     [Fact]
     public void TheBossRetreatsFreezesBlocksAndSummonsAtTheTower()
     {
@@ -70,11 +83,7 @@ public class MonsterSpecialTests : World
             Scenes.Battlefield();
             Scenes.Obj("RhadamanthysCollider", null, 0, Scenes.Ground);
         });
-        StartBattle(22, GameDifficulty.Normal, null);
-        HealthScript boss = Spawn("Boss", 300);
-        Host.Step();
-        boss.HP = 1;
-        Program.TapAt(300, Scenes.Ground);
+        HealthScript boss = KillTheBoss(22, 300);
         // Killed, the boss walks on to its stop point, taunts there, then turns away.
         Host.Run(1);
         Assert.Equal(60, boss.speed.x);
@@ -127,11 +136,7 @@ public class MonsterSpecialTests : World
             Duelist("Raanan", "Text5", true);
             Duelist("Conrad", "Text12", false);
         });
-        StartBattle(24, GameDifficulty.Normal, null);
-        HealthScript boss = Spawn("Boss", 100);
-        Host.Step();
-        boss.HP = 1;
-        Program.TapAt(100, Scenes.Ground);
+        HealthScript boss = KillTheBoss(24, 100);
         Host.Run(7);
         Assert.True(boss.animator.GetBool("isNearDeath"));
         HealthScript raanan = GameObject.Find("Raanan(Clone)").GetComponent<HealthScript>();

@@ -3,16 +3,6 @@ using Xunit;
 
 public class ShopTests : World
 {
-    Shop OpenShop()
-    {
-        Host.LoadScene("MainMenu");
-        Host.Step();
-        Object.FindObjectOfType<MainMenuEvents>().ChangeScene("Shop");
-        Host.Step();
-        Host.Step();
-        return Object.FindObjectOfType<Shop>();
-    }
-
     [Fact]
     public void BuyAndUpgradeSpendTheGoldAndAreSaved()
     {

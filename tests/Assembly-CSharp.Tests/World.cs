@@ -52,6 +52,19 @@ public abstract class World
         }
     }
 
+    /// <summary>
+    /// The shop, reached from the main menu that loads the save.
+    /// </summary>
+    protected static Shop OpenShop()
+    {
+        Host.LoadScene("MainMenu");
+        Host.Step();
+        UnityEngine.Object.FindObjectOfType<MainMenuEvents>().ChangeScene("Shop");
+        Host.Step();
+        Host.Step();
+        return UnityEngine.Object.FindObjectOfType<Shop>();
+    }
+
     protected static void StartBattle(params SkillType[] skills)
     {
         StartBattle(1, GameDifficulty.Normal, null, skills);
