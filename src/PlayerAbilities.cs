@@ -54,7 +54,7 @@ public class PlayerAbilities : MonoBehaviour {
 
 	/// <summary>
 	/// Rain of Arrows is used up: it leaves the owned skills with its level back at 0, so it must
-	/// be bought again. The key past the shortened list is removed, or loading would bring it back.
+	/// be bought again.
 	/// </summary>
 	public void RainOfArrows()
 	{
@@ -63,7 +63,6 @@ public class PlayerAbilities : MonoBehaviour {
 			CastRainOfArrows();
 			PlayerData.myActualSkills.Remove(SkillType.RainOfArrows);
 			PlayerData.skillsLevel[(int)SkillType.RainOfArrows] = 0;
-			PlayerPrefs.DeleteKey("Skill" + PlayerData.myActualSkills.Count);
 			SaveAndLoad.SaveUpdateSkillsLevel((int)SkillType.RainOfArrows);
 			SaveAndLoad.CheckLastVersion();
 			GameObject.Find("RainOfArrows").GetComponent<Button>().interactable = false;

@@ -606,6 +606,9 @@ public static class SaveAndLoad{
 
 		}
 
+		// A list that shrank leaves no entry past its end, or the next load would bring it back.
+		PlayerPrefs.DeleteKey ("Skill" + PlayerData.myActualSkills.Count);
+
 	}
 
 	public static void SaveEndlessPoints(){
