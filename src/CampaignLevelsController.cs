@@ -25,6 +25,10 @@ public class CampaignLevelsController : MonoBehaviour {
 		{
 			PlayerData.ActualSelectedLevel = level;
 			normalCompleted = PlayerData.LevelToDifficulty[level] == GameDifficulty.Normal || PlayerData.LevelToDifficulty[level] == GameDifficulty.Hard;
+			if (!normalCompleted && PlayerData.levelDifficulty == GameDifficulty.Hard)
+			{
+				PlayerData.levelDifficulty = GameDifficulty.Normal;
+			}
 		}
 	}
 

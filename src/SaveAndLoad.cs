@@ -382,6 +382,7 @@ public static class SaveAndLoad{
 		PlayerPrefs.SetInt ("_SMicroTowerInt", 0);
 
 		PlayerPrefsX.SetBool ("firstGame", true);
+		PlayerData.firstGameStart = true;
 
 		PlayerPrefsX.SetBool ("_SMicroArcher", PlayerData._MicroArcher);
 		PlayerPrefsX.SetBool ("_SMicroAdvert", PlayerData._MicroAdvert);

@@ -509,6 +509,8 @@ public class Shop : MonoBehaviour {
 
                 }
 
+                GameObject.Find(actualSelectedSkill > 20 ? "txt_Cost2" : "txt_Cost").GetComponent<Text>().text = "Cost: " + cost;
+
                 if (actualSelectedSkill > 20 && PlayerData.skillsLevel[actualSelectedSkill] >= 1)
                 {
                     Upgrade2Button.SetActive(false);

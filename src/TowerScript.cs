@@ -162,6 +162,7 @@ public class TowerScript : MonoBehaviour
     {
         PlayerData.pauseIsOn = false;
         coins = 0;
+        points = 0;
         //koniec gry
         EndlessMode.endlessSummary = false;
         towerTexture = tower.GetComponent<SpriteRenderer>();

@@ -64,6 +64,11 @@ public class BattleTests : World
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(new[] { 2, (int)GameDifficulty.Normal, 1, 120 }, new[] { PlayerPrefs.GetInt("PlayerGameLevel", 0), PlayerPrefs.GetInt("LevelToDifficulty1", 0), PlayerPrefs.GetInt("PerfectToLevel1", 0), PlayerPrefs.GetInt("Gold", 0) });
         Assert.Empty(Host.Errors);
+
+        // The next battle of the run counts only its own points.
+        StartBattle();
+        KillTheFirstMonster();
+        Assert.Equal("Score: 10", TextOf("Score"));
     }
 
     [Fact]

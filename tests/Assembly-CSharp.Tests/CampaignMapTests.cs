@@ -28,6 +28,9 @@ public class CampaignMapTests : World
         map.SelectLevel(2);
         map.SelectDifficulty((int)GameDifficulty.Hard);
         Assert.Equal(GameDifficulty.Hard, PlayerData.levelDifficulty);
+        map.SelectLevel(1);
+        Assert.Equal(GameDifficulty.Normal, PlayerData.levelDifficulty);
+        map.SelectLevel(2);
 
         Object.FindObjectOfType<MainMenuEvents>().ChangeScene("LoadingScene");
         Host.Step();

@@ -16,10 +16,10 @@ public class NewGameTests : World
         Assert.Equal("CampaignMap", Application.loadedLevelName);
         Assert.Equal(new[] { 1, 1, 4, 1, 100 }, new[] { PlayerPrefs.GetInt("Tower", 0), PlayerPrefs.GetInt("Unit", 0), PlayerPrefs.GetInt("Skill0", 0), PlayerPrefs.GetInt("firstGame", 0), PlayerPrefs.GetInt("Gold", 0) });
 
-        // The menu reads the flag once a run: Continue shows from the next start of the game.
         Object.FindObjectOfType<MainMenuEvents>().ChangeScene("MainMenu");
         Host.Step();
         Host.Step();
+        Assert.NotNull(GameObject.Find("Continue"));
         Object.FindObjectOfType<SceneManager>().exitGame();
         Restart();
         Host.LoadScene("MainMenu");

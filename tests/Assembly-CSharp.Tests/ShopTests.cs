@@ -78,6 +78,9 @@ public class ShopTests : World
         shop.Upgrade();
         Assert.Equal("Cost: 274", TextOf("txt_Cost"));
         Assert.True(Unlocked("DoubleArrows") && Unlocked("Spikes"));
+        shop.ActualSelectedSkill((int)SkillType.DoubleArrows);
+        shop.SetCost(500);
+        Assert.Equal("Cost: 500", TextOf("txt_Cost"));
 
         shop.ActualSelectedTower((int)TowerType.LightWoodenTower);
         shop.SetCost(200);

@@ -32,6 +32,11 @@ public class StoreTests : World
         Host.Step();
         Assert.True(Object.FindObjectOfType<Shop>().GoldenBought);
         Assert.Equal(1f, Find<Image>("GoldenArcher").color.r);
+
+        Host.LoadScene("Store");
+        Host.Step();
+        Assert.True(Find<Button>("Purchase1").interactable);
+        Assert.Equal("android.test.purchased\nPrice : \n", TextOf("Description"));
         Assert.Empty(Host.Errors);
     }
 }
