@@ -35,6 +35,7 @@ public class BossScript : MonoBehaviour {
 		Invoke("StopShaking", 0.3f);
 		yield return new WaitForSeconds(2);
 		bossHealthScript.bossSmashEffect = false;
+		HealthScript.imSmashed = false;
 		bossHealthScript.animator.SetBool("isSmashing",false);
 	}
 	

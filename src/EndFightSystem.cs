@@ -453,7 +453,7 @@ public class EndFightSystem : MonoBehaviour {
                 SaveAndLoad.SaveSpecialGameLevel1();
             }
         }
-        else
+        else if (PlayerData.ActualSelectedLevel >= 29)
         {
             if (PlayerData.specialGameLevel2 < PlayerData.ActualSelectedLevel)
             {

@@ -164,7 +164,7 @@ public class EndlessMode : MonoBehaviour
         {
             StartCoroutine(SpawnMonsterAfterTime(2, actualWaveEnemysId[waveSpawns]));
         }
-        if (actualWave == 50)
+        if (waveNumber == 50)
         {
             Achievements.SetAchievementByName(AchievementName.Endless);
             SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById("ENDLESS_ACHIEVEMENT_ID");
@@ -232,9 +232,7 @@ public class EndlessMode : MonoBehaviour
             else if (tier4)
             {
                 monsterId = RandomExcept(0, 20, 14, 15);
-                // Every pick costs 50, so with these budgets a tier 4 wave usually gets one enemy
-                // or none.
-                cost = 50;
+                cost = monsterSpawnCost[monsterId];
                 //tier4 weak
             }
 
@@ -261,6 +259,10 @@ public class EndlessMode : MonoBehaviour
                         actualWaveEnemysId.Add(14);
                     }
                     else if (actualWave == 29)
+                    {
+                        actualWaveEnemysId.Add(15);
+                    }
+                    else if (waveNumber > 150 && waveNumber % 5 == 0)
                     {
                         actualWaveEnemysId.Add(15);
                     }
@@ -355,7 +357,7 @@ public class EndlessMode : MonoBehaviour
         NewWaveStats();
         createSpawnMonsterList = true;
         StartCoroutine(SetNewWaveMonstersAfterTime());
-        if(actualWave == 50)
+        if(waveNumber == 50)
         {
             Achievements.SetAchievementByName(AchievementName.Endless);
             SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById("ENDLESS_ACHIEVEMENT_ID");
@@ -441,7 +443,7 @@ public class EndlessMode : MonoBehaviour
             actualBkgId = Random.Range(1, 4);
         }
 
-        if (actualWave == 50)
+        if (waveNumber == 50)
         {
             Achievements.SetAchievementByName(AchievementName.Endless);
             SA_Singleton<GooglePlayManager>.Instance.UnlockAchievementById("ENDLESS_ACHIEVEMENT_ID");
@@ -471,6 +473,7 @@ public class EndlessMode : MonoBehaviour
         }
         else
         {
+            tier1 = false;
             tier3 = false;
             tier4 = true;
             tierLowestMonsterCost = 1;

@@ -130,6 +130,10 @@ public class EnemyWavesSystem : MonoBehaviour
             {
                 spawnsNumber += monstersArrays[i].Length;              
             }
+            else
+            {
+                monstersArrays[i] = new string[0];
+            }
         }
         // Holds the number of enemies still to spawn in the current wave, counting down.
         spawnedMonstersInThisWave = monstersArrays[0].Length;

@@ -12,7 +12,7 @@ public class HealthScript : MonoBehaviour
 {
     /// <summary>
     /// Static, so every enemy shares it. A boss smash sets it through any enemy other than Conrad
-    /// or Raanan.
+    /// or Raanan, and the smash's end clears it.
     /// </summary>
     public static bool imSmashed;
 
@@ -71,9 +71,9 @@ public class HealthScript : MonoBehaviour
     public AudioClip audioDeathSound;
 
 
-    public static float[] fireArrowTimeDuration;
-    public static float[] iceArrowTimeDuration;
-    public static float[] poisonArrowTimeDuration;
+    public float[] fireArrowTimeDuration;
+    public float[] iceArrowTimeDuration;
+    public float[] poisonArrowTimeDuration;
 
 
 
@@ -142,6 +142,7 @@ public class HealthScript : MonoBehaviour
             GameObject.Find("Gold").GetComponent<Text>().text = "Gold: " + TowerScript.coins;
             GameObject.Find("Score").GetComponent<Text>().text = "Score: " + TowerScript.points;
             speed = new Vector2(0,0);
+            StopCoroutine("ChangeSpeedAfterTime");
 
             bool audioIsPlayed = false;
 
@@ -207,6 +208,7 @@ public class HealthScript : MonoBehaviour
         yield return new WaitForSeconds(2f);
         textCloud.GetComponent<SpriteRenderer>().sprite = null;
         bossSmashEffect = false;
+        imSmashed = false;
         animator.SetBool("isMoving", true);
         animator.SetBool("isSmashing", false);
         speed = new Vector2(50, 0);
@@ -485,7 +487,7 @@ public class HealthScript : MonoBehaviour
         // Slow per ice hit as a percentage of speed. For example, speed 80 with stat 25 gives a
         // slow of 20 per hit.
         speedModyficator = speed * (PlayerActiveSkills.iceArrowSpearStats[1] / 100f);
-        if (towetFireEffectDMG == false)
+        if (towetIceEffectDMG == false)
         {
             speedModyficator = speed * (PlayerActiveSkills.iceArrowSpearStats[1] / 100f);
         }
@@ -497,8 +499,7 @@ public class HealthScript : MonoBehaviour
         // Poisoned attack as a percentage of base damage. For example, attack 10 with stat 40
         // gives 4 while poisoned.
         DMGModyficator = attackDMG * (PlayerActiveSkills.poisonArrowSpearStats[1] / 100f);
-        // The arrays are static and re-created by every spawning enemy. Index 0 accumulates tick
-        // time, and all enemies share that one timer.
+        // Index 0 accumulates this enemy's tick time.
         fireArrowTimeDuration = new float[2];
         iceArrowTimeDuration = new float[2];
         poisonArrowTimeDuration = new float[2];
@@ -790,7 +791,7 @@ public class HealthScript : MonoBehaviour
                 }
                 // Every ice hit subtracts the slow again, so repeated hits stack down to the floor
                 // of 10.
-                SetEffectCoroutine();
+                SetEffectCoroutine(arrow.arrowType);
                 if (HP > 0)
                 {
                     collider2D.enabled = true;
@@ -872,15 +873,15 @@ public class HealthScript : MonoBehaviour
         }
     }
 
-    void SetEffectCoroutine()
+    void SetEffectCoroutine(SkillType effectType)
     {
-        if (imOnFire == true)
+        if (effectType == SkillType.FireArrow)
         {
             StartCoroutine("EndFireAfterTime", (int)PlayerActiveSkills.fireArrowSpearStats[0]);
 
         }
 
-        if (imOnIce == true)
+        if (effectType == SkillType.IceArrow)
         {
             speed -= speedModyficator;
 
@@ -893,7 +894,7 @@ public class HealthScript : MonoBehaviour
             
             StartCoroutine("ChangeSpeedAfterTime", (int)PlayerActiveSkills.iceArrowSpearStats[0]);
         }
-        if (imOnPoison == true)
+        if (effectType == SkillType.PoisonArrow)
         {
             // Replaces attack rather than reducing it again, so repeated poison hits do not stack.
             attackDMG = DMGModyficator;
@@ -1206,8 +1207,8 @@ public class HealthScript : MonoBehaviour
 
         }
 
-        // Kills only a non-boss unit flagged as both Raanan and Conrad.
-        if (imSmashed == true && imBoss == false && imRaanan == true && imConrad == true )
+        // While a boss smash lasts, it kills every ordinary enemy: no boss, Raanan or Conrad.
+        if (imSmashed == true && imBoss == false && imRaanan == false && imConrad == false )
         {
             HP = 0;
             CheckImAlive();

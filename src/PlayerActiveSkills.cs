@@ -189,7 +189,7 @@ public class PlayerActiveSkills : MonoBehaviour {
 
     /// <summary>
     /// Sets how many enemies a normal shot damages; at level 5 that is 5. The monster is fixed at
-    /// level 5, but no case writes a value for it, so its slot keeps whatever it held before.
+    /// level 5.
     /// </summary>
     private void NormalArrowStats() {
         int skillLevel = 0;
@@ -228,7 +228,7 @@ public class PlayerActiveSkills : MonoBehaviour {
             case 5:
                 if(unitCategory == UnitCategory.Archer)
                     normalArrowSpearStats[0] = 5; // Anzahl dmg Gegner
-                else if(unitCategory == UnitCategory.Spearman)
+                else if(unitCategory == UnitCategory.Spearman || unitCategory == UnitCategory.Monster)
                     normalArrowSpearStats[0] = 5; // Anzahl dmg Gegner
                 break;
             // Any level outside 1 to 5, including 0 for nothing bought yet, gives 0.

@@ -266,6 +266,7 @@ public class RaananScript : MonoBehaviour {
 		ClearAnimations ();
 		audioSource[0].PlayOneShot (audioRaananAttack2);
 		raananAnimator.SetBool ("isHeavyAttacking", true);
+		raananBlockModyficator = 1f;
 		if (ConradScript.conradCanFight == true) {
 
 			ConradScript.staticHP -= raananStrongDMG * ConradScript.conradBlockModyficator;

@@ -414,8 +414,9 @@ public class Shop : MonoBehaviour {
     }
 
     /// <summary>
-    /// Checks run in order: unaffordable hides first, then the single-level skills, then the
-    /// level-5 cap. The upgrade buttons are only shown when the skill is owned and affordable.
+    /// Checks run in order: unaffordable hides first, then the single-level skills (the Exploding
+    /// Spear at its cap of 2), then the level-5 cap. The upgrade buttons are only shown when the
+    /// skill is owned and affordable.
     /// </summary>
     public void HideUpgrade() {
         if(cost > PlayerData.myActualGold)
@@ -428,7 +429,7 @@ public class Shop : MonoBehaviour {
             actualSelectedSkill == (int)SkillType.ExplodingSpear || actualSelectedSkill == (int)SkillType.DoubleDamageArrow || actualSelectedSkill == (int)SkillType.RainOfArrows
             || actualSelectedSkill == (int)SkillType.FlameFloor || actualSelectedSkill == (int)SkillType.IceWall)
         {
-            if(PlayerData.skillsLevel[actualSelectedSkill] >= 1)
+            if(PlayerData.skillsLevel[actualSelectedSkill] >= (actualSelectedSkill == (int)SkillType.ExplodingSpear ? 2 : 1))
             {
                 Upgrade1Button.SetActive(false);
                 Upgrade2Button.SetActive(false);

@@ -59,7 +59,7 @@ public class ShotScript : MonoBehaviour {
                 weapon = GameObject.Find("Shot").GetComponent<WeaponScript>();
 
         //Jeśli strzelamy i namierzamy prawidłowo i nie jest skończona gra i jest załadowana bron.
-        if (fire && !AimsTooLowOrTooHigh() && !EndlessMode.endlessSummary && weapon != null) 
+        if (fire && !AimsTooLowOrTooHigh() && !EndlessMode.endlessSummary && weapon != null && !mouseIsOnMenuLabel) 
         {
             // A shot parented under RainOfArrows(Clone) never looks up a weapon, so it cannot fire
             // a follow-up attack.

@@ -395,7 +395,7 @@ public class TowerScript : MonoBehaviour
             }
         }
         //Zapis najwyższego ukończonego levelu bonusowego2
-        else
+        else if (PlayerData.ActualSelectedLevel >= 29)
         {
             if (PlayerData.specialGameLevel2 < PlayerData.ActualSelectedLevel)
             {
@@ -451,6 +451,9 @@ public class TowerScript : MonoBehaviour
                 TowerHP = 0;
 
             GameObject.Find("TowerHPEnd").GetComponent<Text>().text = "Actual tower HP: " + TowerHP.ToString("F0") + " / " + TowerMaxHP;
+            PlayerData.endlessPoints.Add(points);
+            SetHighScore(PlayerData.endlessPoints);
+            SaveAndLoad.SaveEndlessPoints();
         }
             // Accuracy is shown in both campaign and endless summaries.
             GameObject.Find("Accuracy").GetComponent<Text>().text = "Accuracy: " + CalculateAccuracy().ToString("F1") + "%";
@@ -459,10 +462,6 @@ public class TowerScript : MonoBehaviour
         PlayerData.hittedEnemys = 0;
         PlayerData.Shots = 0;
         endShowed = true;
-        // Campaign losses also append their points to the endless score list.
-        PlayerData.endlessPoints.Add(points);
-        SetHighScore(PlayerData.endlessPoints);
-        SaveAndLoad.SaveEndlessPoints();
         SaveAndLoad.SaveUpdateLevelToDifficulty(PlayerData.ActualSelectedLevel);
         SaveAndLoad.SaveUpdatePerfectToLevel(PlayerData.ActualSelectedLevel);
         SaveAndLoad.CheckLastVersion();

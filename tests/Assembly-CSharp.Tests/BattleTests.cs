@@ -65,14 +65,24 @@ public class BattleTests : World
         Assert.Equal(new[] { 2, (int)GameDifficulty.Normal, 1, 120 }, new[] { PlayerPrefs.GetInt("PlayerGameLevel", 0), PlayerPrefs.GetInt("LevelToDifficulty1", 0), PlayerPrefs.GetInt("PerfectToLevel1", 0), PlayerPrefs.GetInt("Gold", 0) });
         Assert.Empty(Host.Errors);
 
-        // The next battle of the run counts only its own points.
-        StartBattle();
+        // The next battle of the run counts only its own points; a wave left empty is passed over.
+        Host.RegisterScene("Level2", () =>
+        {
+            Scenes.Battle();
+            EnemyWavesSystem waves = Object.FindObjectOfType<EnemyWavesSystem>();
+            waves.monstersIds2 = waves.monstersIds1;
+            waves.monstersIds1 = string.Empty;
+            Object.FindObjectOfType<TowerScript>().maxNewWaves = 2;
+        });
+        StartBattle(2, GameDifficulty.Normal, null);
         KillTheFirstMonster();
         Assert.Equal("Score: 10", TextOf("Score"));
+        Program.PlayBattle();
+        Assert.Equal("Killed: 4", TextOf("Killed"));
     }
 
     [Fact]
-    public void MonstersAtTheTowerBringItDownAndTheLossKeepsTheScore()
+    public void MonstersAtTheTowerBringItDownAndTheLossLeavesTheEndlessScores()
     {
         PlayerPrefs.SetInt("endlessPoints0", 50);
         PlayerPrefs.SetInt("endlessPoints1", 5);
@@ -88,7 +98,8 @@ public class BattleTests : World
         Assert.Equal("You Lost !!!", TextOf("Koniec"));
         Assert.Equal("Killed: 1", TextOf("Killed"));
         Assert.Equal("5 coins gained", TextOf("Coins"));
-        Assert.Equal(new[] { 50, 10, 5, 0 }, new[] { PlayerPrefs.GetInt("endlessPoints0", -1), PlayerPrefs.GetInt("endlessPoints1", -1), PlayerPrefs.GetInt("endlessPoints2", -1), PlayerPrefs.GetInt("endlessPoints10", -1) });
+        // A campaign score is none of the endless scores.
+        Assert.Equal(new[] { 50, 5, -1 }, new[] { PlayerPrefs.GetInt("endlessPoints0", -1), PlayerPrefs.GetInt("endlessPoints1", -1), PlayerPrefs.GetInt("endlessPoints2", -1) });
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerGameLevel", 0));
     }
 

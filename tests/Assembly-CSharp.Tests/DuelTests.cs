@@ -55,13 +55,21 @@ public class DuelTests : World
         duel.Attack1Weak();
         Host.Step();
         Assert.Equal(165 - 10 * 1.5f, RaananScript.staticHP);
+
+        // Rested, he walks back in and takes full blows until he blocks again.
+        Host.Run(3.5f);
+        duel.Attack1Weak();
+        Host.Step();
+        Assert.Equal(150 - 10, RaananScript.staticHP);
         Assert.Empty(Host.Errors);
     }
 
-    [Fact]
-    public void AShotLeavesRaananAt1AndHisSpeechThenAnAttackEndsTheGameAndSavesTheWin()
+    [Theory]
+    [InlineData(25)]
+    [InlineData(26)]
+    public void AShotLeavesRaananAt1AndHisSpeechThenAnAttackEndsTheGameAndSavesTheWin(int progress)
     {
-        EnterDuel();
+        EnterDuel(GameDifficulty.Normal, progress);
         WalkToRaanan();
         EndFightSystem duel = Object.FindObjectOfType<EndFightSystem>();
         SpriteRenderer raananCloud = Find<SpriteRenderer>("RaananTextCloud");
@@ -100,7 +108,7 @@ public class DuelTests : World
         Assert.Equal(1, PlayerPrefs.GetInt("Achievement" + (int)AchievementName.ItsNotOverYet, 0));
         Assert.Equal((int)GameDifficulty.Normal, PlayerPrefs.GetInt("LevelToDifficulty25", 0));
         Assert.Equal(1, PlayerPrefs.GetInt("PerfectToLevel25", 0));
-        // Winning level 25 is no record of the bonus levels from 29 on.
+        // Winning level 25, the first time or again, is no record of the bonus levels from 29 on.
         Assert.Equal(0, PlayerPrefs.GetInt("SpecialGameLevel2", 0));
         Assert.Empty(Host.Errors);
     }
@@ -130,11 +138,11 @@ public class DuelTests : World
     }
 
     /// <summary>
-    /// The save with level 25 open and Rain of Arrows owned; the map picks level 25.
+    /// The save with level 25 open (or passed) and Rain of Arrows owned; the map picks level 25.
     /// </summary>
-    static void EnterDuel(GameDifficulty difficulty = GameDifficulty.Normal)
+    static void EnterDuel(GameDifficulty difficulty = GameDifficulty.Normal, int progress = 25)
     {
-        PlayerPrefs.SetInt("PlayerGameLevel", 25);
+        PlayerPrefs.SetInt("PlayerGameLevel", progress);
         PlayerPrefs.SetInt("Gold", 1000);
         PlayerPrefs.SetInt("Skill0", (int)SkillType.RainOfArrows);
         PlayerPrefs.SetInt("SkillsLevel" + (int)SkillType.RainOfArrows, 1);

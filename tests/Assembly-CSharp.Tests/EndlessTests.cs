@@ -161,6 +161,37 @@ public class EndlessTests : World
     }
 
     [Fact]
+    public void Wave50UnlocksEndlessAndPastWave150AnyMonsterIsBoughtAndEveryFifthWaveWaitsForItsBoss()
+    {
+        EndlessMode endless = Enter();
+        // Ids up to 4 and 19 are tier 1's, all of them small monsters here; the rest are ants, and
+        // the boss a caterpillar. A budget of 4 a wave from the second wave on.
+        GameObject[] kinds = endless.enemies.Take(3).ToArray();
+        for (int i = 0; i < 20; i++)
+        {
+            endless.enemies[i] = kinds[i < 5 || i == 19 ? 0 : i == 15 ? 1 : 2];
+        }
+        endless.spawnsPointsInWave = Enumerable.Repeat(4, 30).ToArray();
+        EndlessMode.waveNumber = 49;
+        Play(60, () => TowerScript.waves == 2);
+        Assert.True(Achievements.endless);
+        Assert.Contains("ENDLESS_ACHIEVEMENT_ID", SA_Singleton<GooglePlayManager>.Instance.unlockedAchievements);
+
+        EndlessMode.waveNumber = 151;
+        bool ants = false;
+        Play(300, () =>
+        {
+            ants |= GameObject.Find("Ant(Clone)") != null;
+            return TowerScript.waves == 7;
+        });
+        // Wave 156 has come: wave 155's boss went with the rest of it.
+        Assert.Equal(156, EndlessMode.waveNumber);
+        Assert.True(ants);
+        Assert.DoesNotContain(Kinds, kind => GameObject.Find(kind)?.GetComponent<HealthScript>().HP > 0);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void MonstersFromWave31OnHave80PercentMoreHPAnd70PercentMoreAttack()
     {
         Enter();

@@ -4,11 +4,12 @@ using Xunit;
 public class MonsterSpecialTests : World
 {
     /// <summary>
-    /// The boss's level, the boss at x with 1 HP left, and the arrow that kills it.
+    /// The boss's level, the boss at x with 1 HP left, and the ice arrow that kills it.
     /// </summary>
     static HealthScript KillTheBoss(int level, float x)
     {
-        StartBattle(level, GameDifficulty.Normal, null);
+        StartBattle(level, GameDifficulty.Normal, null, SkillType.IceArrow);
+        Object.FindObjectOfType<PlayerActiveSkills>().ActivateIceArrow();
         HealthScript boss = Spawn("Boss", x);
         Host.Step();
         boss.HP = 1;
@@ -17,10 +18,13 @@ public class MonsterSpecialTests : World
     }
 
     [Fact]
-    public void TheBossRetreatsFreezesBlocksAndSummonsAtTheTower()
+    public void TheBossRetreatsSmashesFreezesBlocksAndSummonsAtTheTower()
     {
-        StartBattle();
+        // The smash is level 24's; it kills the other monsters while it lasts.
+        Host.RegisterScene("Level24", Scenes.Battlefield);
+        StartBattle(24, GameDifficulty.Normal, null);
         HealthScript boss = Spawn("Boss", -500);
+        HealthScript monster = Spawn("SmallMonster", 0);
         for (int i = 0; i < 600 && !boss.isNearTower; i++)
         {
             Host.Step();
@@ -31,13 +35,16 @@ public class MonsterSpecialTests : World
         Assert.True(boss.goingBack);
         Assert.True(boss.transform.position.x > atTower + 30);
         Host.Run(4.3f);
+        Assert.Equal(0, monster.HP);
+        Host.Run(2);
         Assert.True(WeaponScript.imFreeze);
         Host.Run(1);
         Assert.Equal(0.5f, boss.bossBlockModyficator);
         Host.Run(3);
         Assert.Equal(1, boss.bossBlockModyficator);
         Host.Run(2.5f);
-        Assert.Equal(enemies + 2, PlayerData.EnemysNumber);
+        // The two it summons after the smash stay.
+        Assert.Equal(enemies - 1 + 2, PlayerData.EnemysNumber);
         Assert.False(boss.goingBack);
         Assert.Empty(Host.Errors);
     }
@@ -139,6 +146,8 @@ public class MonsterSpecialTests : World
         HealthScript boss = KillTheBoss(24, 100);
         Host.Run(7);
         Assert.True(boss.animator.GetBool("isNearDeath"));
+        // The end of the ice's slow moves it no more.
+        Assert.InRange(boss.transform.position.x, -2, 0);
         HealthScript raanan = GameObject.Find("Raanan(Clone)").GetComponent<HealthScript>();
         HealthScript conrad = GameObject.Find("Conrad(Clone)").GetComponent<HealthScript>();
         Host.Run(10);

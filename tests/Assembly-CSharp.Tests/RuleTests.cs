@@ -24,6 +24,15 @@ public class RuleTests : World
     [Fact]
     public void DamageIsScaledByResistanceAndSusceptibility()
     {
+        // The monster's normal shot: 5, plus 5 for its fixed level.
+        StartBattle(1, GameDifficulty.Normal, () => PlayerPrefs.SetInt("Unit", (int)UnitType.FriendlyMonster));
+        HealthScript bitten = Spawn("SmallMonster", 0);
+        bitten.HP = 100;
+        Host.Step();
+        Program.TapAt(0, Scenes.Ground);
+        Host.Run(0.6f);
+        Assert.Equal(100 - 10, bitten.HP);
+
         StartBattle(SkillType.DoubleDamageArrow);
         HealthScript monster = Spawn("SmallMonster", 0);
         monster.HP = 100;

@@ -23,14 +23,18 @@ public class ShotSkillTests : World
         Assert.Equal("NormalArrow", WeaponScript.shotPrefab.name);
         Assert.False(Find<ParticleSystem>("FlameSystem").renderer.enabled);
 
-        // Fire: 5 on the hit, then 0.1 every tenth of a second for 2 s.
+        // Fire: 5 on the hit, then 0.1 every tenth of a second for 2 s, on each monster that burns.
         skills.ActivateFireArrow();
         HealthScript burnt = Target(0);
         Program.TapAt(0, Scenes.Ground);
         Host.Run(0.5f);
         Assert.InRange(burnt.HP, 94.8f, 95f);
-        Host.Run(3);
+        HealthScript second = Target(-300);
+        Program.TapAt(-300, Scenes.Ground);
+        Host.Run(3, 1f / 20);
         Assert.InRange(burnt.HP, 92.8f, 93.1f);
+        Assert.InRange(second.HP, 92.8f, 93.1f);
+        Object.Destroy(second.gameObject);
 
         // Ice: 20% slower for a second. Each target goes, so the next shot reaches the next one.
         Object.Destroy(burnt.gameObject);
@@ -39,6 +43,12 @@ public class ShotSkillTests : World
         float speed = frozen.speed.x;
         Program.TapAt(0, Scenes.Ground);
         Host.Run(0.6f);
+        Assert.Equal(speed * 0.8f, frozen.speed.x, 3);
+        // A normal arrow leaves the slow as it is.
+        skills.ActivateIceArrow();
+        Program.TapAt(frozen.transform.position.x, Scenes.Ground);
+        Host.Run(0.6f);
+        Assert.True(frozen.HP < 90);
         Assert.Equal(speed * 0.8f, frozen.speed.x, 3);
         Host.Run(1);
         Assert.Equal(speed, frozen.speed.x);
