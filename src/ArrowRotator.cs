@@ -40,9 +40,9 @@ public class ArrowRotator : MonoBehaviour {
 	void Start () {
 		publicArrowType = PlayerActiveSkills.actualActiveSkill;
 		arrowType = publicArrowType;
-		Vector3 dir = Input.mousePosition;
-		dir.z = 10.0f;
-		Vector3 objectPos = Camera.main.ScreenToWorldPoint(dir);
+		Vector3 mousePosition = Input.mousePosition;
+		mousePosition.z = 10.0f;
+		Vector3 objectPos = Camera.main.ScreenToWorldPoint(mousePosition);
 		objectPos -= transform.position;
 		float angle = Mathf.Atan2(objectPos.y,objectPos.x) * Mathf.Rad2Deg;
 		// The mouse-based angle above is overwritten; the launch angle always comes from

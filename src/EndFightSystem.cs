@@ -61,7 +61,7 @@ public class EndFightSystem : MonoBehaviour {
     [Range(0f, 1f)]
     private float yPercentageOfScreen;
     private bool goingBack;
-    private float mouseClickPosition;
+    private float mouseXClickPosition;
     private float mouseYClickPosition;
     private bool movementActive;
 
@@ -690,8 +690,8 @@ public class EndFightSystem : MonoBehaviour {
 
             Vector3 mouseClickPosition = PositionOfInstantiateGameObject(Input.mousePosition.x/ Screen.width, Input.mousePosition.y/ Screen.height);
             ClearAnimations();
-            this.mouseClickPosition = mouseClickPosition.x;
-            this.mouseYClickPosition = mouseClickPosition.y;
+            mouseXClickPosition = mouseClickPosition.x;
+            mouseYClickPosition = mouseClickPosition.y;
 
 
 
@@ -727,11 +727,11 @@ public class EndFightSystem : MonoBehaviour {
         if (!skillIsActive && movementActive)
         {
             // Clicks with a world y of 500 or more never move Conrad and stop him at once.
-            if (goingBack && conrad.transform.position.x > this.mouseClickPosition  && this.mouseYClickPosition  < 500)
+            if (goingBack && conrad.transform.position.x > mouseXClickPosition  && mouseYClickPosition  < 500)
             {
                 conrad.transform.Translate(movement);
             }
-            else if(!goingBack && conrad.transform.position.x < this.mouseClickPosition  && this.mouseYClickPosition  < 500)
+            else if(!goingBack && conrad.transform.position.x < mouseXClickPosition  && mouseYClickPosition  < 500)
             {
                 conrad.transform.Translate(movement);
             }

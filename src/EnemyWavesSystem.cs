@@ -36,7 +36,7 @@ public class EnemyWavesSystem : MonoBehaviour
     private int waveNumber;
     private int wavesNumber;
     private int actualWaveMonstersNumber;
-    private int spawnedMonstersInThisWave;
+    private int monstersLeftToSpawnInThisWave;
     private int actualEnemyNumber;
     private int maxNextWaves;
     private string[] monstersIdsArray0;
@@ -136,7 +136,7 @@ public class EnemyWavesSystem : MonoBehaviour
             }
         }
         // Holds the number of enemies still to spawn in the current wave, counting down.
-        spawnedMonstersInThisWave = monstersArrays[0].Length;
+        monstersLeftToSpawnInThisWave = monstersArrays[0].Length;
         PlayerData.EnemysNumber += spawnsNumber;
 
         execSpawner = GameObject.Find("ExecSpawner");
@@ -175,7 +175,7 @@ public class EnemyWavesSystem : MonoBehaviour
             waveNumber += 1;
             TowerScript.waves -= 1;
             // waveNumber must stay below 20, or the list index goes out of range.
-            spawnedMonstersInThisWave = monstersArrays[waveNumber].Length;
+            monstersLeftToSpawnInThisWave = monstersArrays[waveNumber].Length;
         }
     }
 
@@ -286,10 +286,10 @@ public class EnemyWavesSystem : MonoBehaviour
             Instantiate(enemies[enemyIndex], boss2Spawner.transform.position, boss2Spawner.transform.rotation);
         }
         spawnsNumber -= 1;
-        spawnedMonstersInThisWave -= 1;
+        monstersLeftToSpawnInThisWave -= 1;
         actualEnemyNumber += 1;
         // Stops spawning until CheckEndWave sees every enemy of this wave killed.
-        if (spawnedMonstersInThisWave == 0)
+        if (monstersLeftToSpawnInThisWave == 0)
         {
             actualEnemyNumber = 0;
             nextWave = false;

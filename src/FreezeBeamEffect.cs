@@ -40,10 +40,10 @@ public class FreezeBeamEffect : MonoBehaviour
 
     private void BeamAim()
     {
-        Vector3 mousePos = GameObject.Find("Unit").transform.position;
-        mousePos.z = 10;
+        Vector3 unitPosition = GameObject.Find("Unit").transform.position;
+        unitPosition.z = 10;
 
-        Vector3 objectPos = Camera.main.ScreenToWorldPoint(mousePos);
+        Vector3 objectPos = Camera.main.ScreenToWorldPoint(unitPosition);
 
         objectPos -= transform.FindChild("BeamShooter").transform.position;
     }

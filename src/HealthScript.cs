@@ -28,9 +28,9 @@ public class HealthScript : MonoBehaviour
     public Vector2 direction = new Vector2(-1, 0);
 
     public bool isNeo;
-    bool Invoking;
-    bool Invoking2;
-    bool Invoking3;
+    bool neoRising;
+    bool neoSinking;
+    bool neoSettling;
     public bool imBoss;
 
     public float bossBlockModyficator;
@@ -91,7 +91,7 @@ public class HealthScript : MonoBehaviour
     float maxHP;
     float blockModyficator;
     float susceptibility;
-    bool endSceneNext1;
+    bool raananAtStopPoint;
     AudioSource audioMove;
     AudioSource audioAttack;
     AudioSource audioHit;
@@ -308,7 +308,7 @@ public class HealthScript : MonoBehaviour
         GameObject rhadamanthysStopPoint = GameObject.Find("RhadamanthysCollider");
         GameObject textCloud = transform.FindChild("Text1").gameObject;
         GameObject raanan = Resources.Load("Monsters/Raanan", typeof(GameObject)) as GameObject;
-        GameObject bossSpawner = GameObject.Find("RaananSpawner");
+        GameObject raananSpawner = GameObject.Find("RaananSpawner");
         GameObject conrad = Resources.Load("Monsters/Conrad", typeof(GameObject)) as GameObject;
         GameObject conradSpawner = GameObject.Find("ConradSpawner");
         bool imGoingBack = false;
@@ -385,7 +385,7 @@ public class HealthScript : MonoBehaviour
 
         // Unity names spawned copies "<prefab>(Clone)", and Find returns the first match. The
         // lookups below therefore expect a single Raanan and a single Conrad in the scene.
-        Instantiate(raanan, bossSpawner.transform.position, bossSpawner.transform.rotation);
+        Instantiate(raanan, raananSpawner.transform.position, raananSpawner.transform.rotation);
         Instantiate(conrad, conradSpawner.transform.position, conradSpawner.transform.rotation);
 
         GameObject raananTextCloud = GameObject.Find("Raanan(Clone)").transform.FindChild("Text5").gameObject;
@@ -410,8 +410,8 @@ public class HealthScript : MonoBehaviour
         yield return new WaitForSeconds(5f);
 
         // Waits until Raanan's own Update has walked it to RaananCollider and raised
-        // endSceneNext1.
-        while (raananHealthScript.endSceneNext1 == false)
+        // raananAtStopPoint.
+        while (raananHealthScript.raananAtStopPoint == false)
         {
             yield return null;
         }
@@ -479,7 +479,7 @@ public class HealthScript : MonoBehaviour
         if (isNeo == true)
         {
             animator.SetBool("isNeo", true);
-            Invoking = true;
+            neoRising = true;
         }
         // Captured after the jitter. Ice, spikes and the ice wall restore this value.
         startSpeed = speed;
@@ -1064,21 +1064,21 @@ public class HealthScript : MonoBehaviour
 
     void GoUp()
     {
-        Invoking = false;
-        Invoking2 = true;
+        neoRising = false;
+        neoSinking = true;
       
     }
 
     void GoDown()
     {
-        Invoking2 = false;
-        Invoking3 = true;
+        neoSinking = false;
+        neoSettling = true;
     }
 
     void Stay()
     {
         transform.position = transform.position;
-        Invoking3 = false;
+        neoSettling = false;
     }
     void Update()
     {
@@ -1086,18 +1086,18 @@ public class HealthScript : MonoBehaviour
         {
             // The "Neo" appear bob moves 1 unit per frame. Each frame queues another Invoke, so
             // the phases switch 0.5 s after the first call.
-            if (Invoking == true)
+            if (neoRising == true)
             {
                 transform.position += new Vector3(0, 1, 0);
                 Invoke("GoUp", 0.5f);
             }
            
-            if (Invoking2 == true)
+            if (neoSinking == true)
             {
                 transform.position -= new Vector3(0, 1, 0);
                 Invoke("GoDown", 0.5f);
             }
-            if (Invoking3 == true)
+            if (neoSettling == true)
             {
                 Invoke("Stay", 0);
             }
@@ -1228,13 +1228,13 @@ public class HealthScript : MonoBehaviour
             }
         }
 
-        // Raanan halts at RaananCollider and signals EndScene through endSceneNext1.
-        if (endSceneNext1 == false && imRaanan == true)
+        // Raanan halts at RaananCollider and signals EndScene through raananAtStopPoint.
+        if (raananAtStopPoint == false && imRaanan == true)
         {
             if (gameObject.transform.position.x <= raananStopPoint.transform.position.x)
             {
                 speed = new Vector2(0, 0);
-                endSceneNext1 = true;
+                raananAtStopPoint = true;
 
             }
         }

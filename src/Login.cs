@@ -36,24 +36,24 @@ public class Login : MonoBehaviour {
 		// state is checked again every frame.
 		if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
 		{
-			GameObject gameObject = GameObject.Find("btn_logout");
-			(gameObject.GetComponent<Image>()).enabled = true;
-			(gameObject.GetComponent<Button>()).enabled = true;
-			GameObject gameObject1 = GameObject.Find("Text_logout");
-			(gameObject1.GetComponent<Text>()).enabled = true;
-			GameObject gameObject2 = GameObject.Find("btn_shop");
-			(gameObject2.GetComponent<Button>()).interactable = true;
+			GameObject logoutButton = GameObject.Find("btn_logout");
+			logoutButton.GetComponent<Image>().enabled = true;
+			logoutButton.GetComponent<Button>().enabled = true;
+			GameObject logoutButtonText = GameObject.Find("Text_logout");
+			logoutButtonText.GetComponent<Text>().enabled = true;
+			GameObject shopButton = GameObject.Find("btn_shop");
+			shopButton.GetComponent<Button>().interactable = true;
 
 		}
 		else
 		{
-			GameObject gameObject = GameObject.Find("btn_logout");
-			(gameObject.GetComponent<Image>()).enabled = false;
-			(gameObject.GetComponent<Button>()).enabled = false;
-			GameObject gameObject1 = GameObject.Find("Text_logout");
-			(gameObject1.GetComponent<Text>()).enabled = false;
-			GameObject gameObject2 = GameObject.Find("btn_shop");
-			(gameObject2.GetComponent<Button>()).interactable = false;
+			GameObject logoutButton = GameObject.Find("btn_logout");
+			logoutButton.GetComponent<Image>().enabled = false;
+			logoutButton.GetComponent<Button>().enabled = false;
+			GameObject logoutButtonText = GameObject.Find("Text_logout");
+			logoutButtonText.GetComponent<Text>().enabled = false;
+			GameObject shopButton = GameObject.Find("btn_shop");
+			shopButton.GetComponent<Button>().interactable = false;
 		}
 		
 

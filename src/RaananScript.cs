@@ -34,10 +34,10 @@ public class RaananScript : MonoBehaviour {
 	private bool raananIsGoing;
 	private bool raananSystemIsOn;
 	private float maxHP;
-	private bool once;
-	private bool once2;
-	private bool once3;
-	private bool once4;
+	private bool halfHpHandled;
+	private bool deathHandled;
+	private bool routineStoppedForText;
+	private bool secondFazeRestarted;
 	private bool setHP;
 	private bool secondFaze;
 
@@ -105,28 +105,28 @@ public class RaananScript : MonoBehaviour {
 			}
 		}
 
-		// The once flag makes this fire a single time; e.g. with maxHP 200 it triggers at 100 HP
+		// halfHpHandled makes this fire a single time; e.g. with maxHP 200 it triggers at 100 HP
 		// or less.
-		if (HP <= maxHP * 0.5f && once == false) {
+		if (HP <= maxHP * 0.5f && halfHpHandled == false) {
 
 			EndFightSystem.textBelow40Percent = true;
 
 			StopCoroutine ("RaananSystem");
 			ClearAnimations ();
 			raananAnimator.SetBool ("isIdle", true);
-			once = true;
+			halfHpHandled = true;
 	
 		}
 
 		// Shots never take staticHP below 1, so this only fires if HP reaches zero some other way.
-		if (HP <= 0f && once2 == false) {
+		if (HP <= 0f && deathHandled == false) {
 
 			EndFightSystem.endText = true;
 
 			StopCoroutine ("RaananSystem");
 			ClearAnimations ();
 			raananAnimator.SetBool ("isIdle", true);
-			once2 = true;
+			deathHandled = true;
 		}
 
 		// The flag is cleared at once so the walk and routine restart a single time per request.
@@ -319,7 +319,7 @@ public class RaananScript : MonoBehaviour {
 
 			StartCoroutine ("RaananSystem");
 
-			once3 = false;
+			routineStoppedForText = false;
 
 		}else if(other.gameObject.layer==21 && EndFightSystem.textEnd == true){
 			
@@ -381,12 +381,12 @@ public class RaananScript : MonoBehaviour {
 
 			// While textEnd is false, the routine is stopped once and secondFaze is set so it
 			// resumes later.
-			if (EndFightSystem.textEnd == false && once3==false) {
+			if (EndFightSystem.textEnd == false && routineStoppedForText==false) {
 
 				StopCoroutine ("RaananSystem");
 				ClearAnimations ();
 
-				once3 = true;
+				routineStoppedForText = true;
 				secondFaze = true;
 			}
 
@@ -400,12 +400,12 @@ public class RaananScript : MonoBehaviour {
 
 		}
 
-		// once4 limits the second-phase restart to one time.
-		if (other.name=="Conrad" && secondFaze==true && EndFightSystem.textEnd==true && once4==false){
+		// secondFazeRestarted limits the second-phase restart to one time.
+		if (other.name=="Conrad" && secondFaze==true && EndFightSystem.textEnd==true && secondFazeRestarted==false){
 
 			ClearAnimations ();
 			StartCoroutine ("RaananSystem");
-			once4 = true;
+			secondFazeRestarted = true;
 
 		}
 
