@@ -266,16 +266,16 @@ public class EndFightSystem : MonoBehaviour {
     IEnumerator startText()
     {
         GameObject.Find("RainOfArrows").GetComponent<Button>().interactable = false;
-        conradTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text14", typeof(Sprite)) as Sprite);
+        conradTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text14", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(4f);
         conradTextCloud.GetComponent<SpriteRenderer>().sprite = null;
-        raananTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text7", typeof(Sprite)) as Sprite);
+        raananTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text7", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(4f);
         raananTextCloud.GetComponent<SpriteRenderer>().sprite = null;
-        conradTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text15", typeof(Sprite)) as Sprite);
+        conradTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text15", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(4f);
         conradTextCloud.GetComponent<SpriteRenderer>().sprite = null;
-        raananTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text8", typeof(Sprite)) as Sprite);
+        raananTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text8", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(3f);
         raananTextCloud.GetComponent<SpriteRenderer>().sprite = null;
         AnimationIdleOff();
@@ -293,7 +293,7 @@ public class EndFightSystem : MonoBehaviour {
         float raananHP = RaananScript.staticHP;
         textEnd = false;
         AnimationIdle();
-        raananTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text10", typeof(Sprite)) as Sprite);
+        raananTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text10", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(3f);
         raananTextCloud.GetComponent<SpriteRenderer>().sprite = null;
         conradAnimator.SetBool("isMoving", false);
@@ -335,7 +335,7 @@ public class EndFightSystem : MonoBehaviour {
         ClearAnimations();
         conradAnimator.SetBool("isIdle", true);
         ButtonsOff();
-        raananTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text9", typeof(Sprite)) as Sprite);
+        raananTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text9", typeof(Sprite)) as Sprite;
         raananAnimator.SetBool("isMoving", false);
         raananAnimator.SetBool("isAttacking", false);
         raananAnimator.SetBool("isBlocking", false);
@@ -380,9 +380,9 @@ public class EndFightSystem : MonoBehaviour {
         raananAnimator.SetBool("isAttacking", false);
         raananAnimator.SetBool("isBlocking", false);
         raananAnimator.SetBool("isIdle", false);
-        conradTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text16", typeof(Sprite)) as Sprite);
+        conradTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text16", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(5f);
-        conradTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text17", typeof(Sprite)) as Sprite);
+        conradTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text17", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(3f);
         conradTextCloud.GetComponent<SpriteRenderer>().sprite = null;
         yield return new WaitForSeconds(3f);
@@ -401,7 +401,7 @@ public class EndFightSystem : MonoBehaviour {
         yield return new WaitForSeconds(5f);
         raananAnimator.SetBool("isRaised", false);
         raananAnimator.SetBool("isIdle", true);
-        raananTextCloud.GetComponent<SpriteRenderer>().sprite = (Resources.Load("Texts/Text11", typeof(Sprite)) as Sprite);
+        raananTextCloud.GetComponent<SpriteRenderer>().sprite = Resources.Load("Texts/Text11", typeof(Sprite)) as Sprite;
         yield return new WaitForSeconds(7f);
         raananTextCloud.GetComponent<SpriteRenderer>().sprite = null;
         if (PlayerData.ActualSelectedLevel == 25)

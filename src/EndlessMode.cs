@@ -57,11 +57,11 @@ public class EndlessMode : MonoBehaviour
     /// </summary>
     public void ContinueWaves()
     {
-        GameObject.Find("Koniec").GetComponent<Text>().text = System.String.Empty;
-        GameObject.Find("ScoreEnd").GetComponent<Text>().text = System.String.Empty;
-        GameObject.Find("WavesEnd").GetComponent<Text>().text = System.String.Empty;
-        GameObject.Find("Accuracy").GetComponent<Text>().text = System.String.Empty;
-        GameObject.Find("TowerHPEnd").GetComponent<Text>().text = System.String.Empty;
+        GameObject.Find("Koniec").GetComponent<Text>().text = string.Empty;
+        GameObject.Find("ScoreEnd").GetComponent<Text>().text = string.Empty;
+        GameObject.Find("WavesEnd").GetComponent<Text>().text = string.Empty;
+        GameObject.Find("Accuracy").GetComponent<Text>().text = string.Empty;
+        GameObject.Find("TowerHPEnd").GetComponent<Text>().text = string.Empty;
 
         menuAfterEnd.SetActive(false);
         Time.timeScale = 1f;
@@ -132,11 +132,11 @@ public class EndlessMode : MonoBehaviour
         {
             if (Application.loadedLevelName == "EndlessMode4")
             {
-                backgrounds.Add((Resources.Load("EndlessBkg/Bkg" + i, typeof(Material)) as Material));
+                backgrounds.Add(Resources.Load("EndlessBkg/Bkg" + i, typeof(Material)) as Material);
             }
             else
             {
-                backgrounds.Add((Resources.Load("EndlessBkg/Bkg" + i, typeof(Material)) as Material));
+                backgrounds.Add(Resources.Load("EndlessBkg/Bkg" + i, typeof(Material)) as Material);
             }
         }
     }
@@ -495,7 +495,7 @@ public class EndlessMode : MonoBehaviour
         endlessSummary = true;
         CalculateAcuracy();
         GameObject.Find("Koniec").GetComponent<Text>().text = "Endless Summary:";
-        GameObject.Find("ScoreEnd").GetComponent<Text>().text = ("Score: " + TowerScript.points);
+        GameObject.Find("ScoreEnd").GetComponent<Text>().text = "Score: " + TowerScript.points;
         GameObject.Find("WavesEnd").GetComponent<Text>().text = "Waves Completed: " + waveNumber;
         GameObject.Find("Accuracy").GetComponent<Text>().text = "Accuracy: " + accuracy.ToString("F1") + "%";
         GameObject.Find("TowerHPEnd").GetComponent<Text>().text = "Actual tower HP: " + TowerScript.TowerHP.ToString("F0") + " / " + TowerScript.TowerMaxHP.ToString();

@@ -628,10 +628,10 @@ public class HealthScript : MonoBehaviour
 
     void GoldScavenger()
     {
-        // Skill 19 adds its level (1–5) to the gold reward. Any other level value adds nothing.
-        if (playerSkills.DoIHaveThisSkill(19) == true)
+        // Gold Scavenger adds its level (1–5) to the gold reward. Any other level value adds nothing.
+        if (playerSkills.DoIHaveThisSkill((int)SkillType.GoldScavenger) == true)
         {
-            switch (PlayerData.skillsLevel[19])
+            switch (PlayerData.skillsLevel[(int)SkillType.GoldScavenger])
             {
                 case 1:
                     goldReward = goldReward + 1;
@@ -666,7 +666,7 @@ public class HealthScript : MonoBehaviour
         {
             MonsterIsNearIceWall();
         }
-        if ((collider.name == "Spikes" || collider.name == "SpikesNormal"))
+        if (collider.name == "Spikes" || collider.name == "SpikesNormal")
         {
             MonsterIsNearSpikes();
         }
@@ -717,8 +717,8 @@ public class HealthScript : MonoBehaviour
 
         if (PlayerActiveSkills.actualActiveSkill == SkillType.NormalArrow)
         {
-            // Skill 5 doubles the hit.
-            if (playerSkills.DoIHaveThisSkill(5) == true)
+            // Double Damage Arrow doubles the hit.
+            if (playerSkills.DoIHaveThisSkill((int)SkillType.DoubleDamageArrow) == true)
             {
                 // The normal arrow adds its stat[0] flat before the multipliers.
                 HP = HP - ((shot.damage + PlayerActiveSkills.normalArrowSpearStats[0]) * 2 * blockModyficator * susceptibility);
@@ -731,7 +731,7 @@ public class HealthScript : MonoBehaviour
         }
         else
         {
-            if (playerSkills.DoIHaveThisSkill(5) == true)
+            if (playerSkills.DoIHaveThisSkill((int)SkillType.DoubleDamageArrow) == true)
             {
                 HP = HP - (shot.damage * 2 * blockModyficator * susceptibility);
             }
@@ -757,13 +757,13 @@ public class HealthScript : MonoBehaviour
         if (shot != null)
         {
             // A shot affects only units on the side opposite its isHit flag.
-            if ((shot.isHit != isEnemy))
+            if (shot.isHit != isEnemy)
             {
                 // The first hit permanently speeds these two enemy types up by 2.5×, once.
                 if (angryMonster == false)
                 {
 
-                    if ((name == "SmallBugPerfect(Clone)" || name == "CaterpillarPerfect(Clone)"))
+                    if (name == "SmallBugPerfect(Clone)" || name == "CaterpillarPerfect(Clone)")
                     {
                         speed = speed * 2.5f;
                         angryMonster = true;

@@ -78,11 +78,11 @@ public class PlayerActiveSkills : MonoBehaviour {
     void Start() {
         // Unit ids 0 to 4 are archers, 5 and 6 spearmen, anything above 6 the monster; the last
         // test also matches 6, but 6 is already taken by the spearman branch.
-        if((int)PlayerData.myActualUnit <= 4)
+        if(PlayerData.myActualUnit <= UnitType.GoldenArcher)
             unitCategory = UnitCategory.Archer;
-        else if((int)PlayerData.myActualUnit > 4 && (int)PlayerData.myActualUnit <= 6)
+        else if(PlayerData.myActualUnit > UnitType.GoldenArcher && PlayerData.myActualUnit <= UnitType.BlackSpearman)
             unitCategory = UnitCategory.Spearman;
-        else if((int)PlayerData.myActualUnit >= 6)
+        else if(PlayerData.myActualUnit >= UnitType.BlackSpearman)
             unitCategory = UnitCategory.Monster;
 
         publicUnitCategory = unitCategory;
@@ -194,9 +194,9 @@ public class PlayerActiveSkills : MonoBehaviour {
     private void NormalArrowStats() {
         int skillLevel = 0;
         if(unitCategory == UnitCategory.Archer) 
-            skillLevel = PlayerData.skillsLevel[4];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.NormalArrow];
         else if(unitCategory == UnitCategory.Spearman) 
-            skillLevel = PlayerData.skillsLevel[13];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.NormalSpear];
         else if(unitCategory == UnitCategory.Monster) 
             skillLevel = 5;
         
@@ -245,9 +245,9 @@ public class PlayerActiveSkills : MonoBehaviour {
     private void FireArrowStats() {
         int skillLevel = 0;
         if(unitCategory == UnitCategory.Archer) 
-            skillLevel = PlayerData.skillsLevel[1];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.FireArrow];
         else if(unitCategory == UnitCategory.Spearman) 
-            skillLevel = PlayerData.skillsLevel[10];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.FireSpear];
         
         switch(skillLevel) {
             case 1: // doppelter Schaden für 10%
@@ -314,9 +314,9 @@ public class PlayerActiveSkills : MonoBehaviour {
     private void IceArrowStats() {
         int skillLevel = 0;
         if(unitCategory == UnitCategory.Archer) 
-            skillLevel = PlayerData.skillsLevel[2];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.IceArrow];
         else if(unitCategory == UnitCategory.Spearman) 
-            skillLevel = PlayerData.skillsLevel[11];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.IceSpear];
         
         switch(skillLevel) {
             case 1: // +100% Schaden, 20% langsamer
@@ -383,9 +383,9 @@ public class PlayerActiveSkills : MonoBehaviour {
     private void PoisonArrowStats() {
         int skillLevel = 0;
         if(unitCategory == UnitCategory.Archer) 
-            skillLevel = PlayerData.skillsLevel[3];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.PoisonArrow];
         else if(unitCategory == UnitCategory.Spearman) 
-            skillLevel = PlayerData.skillsLevel[12];
+            skillLevel = PlayerData.skillsLevel[(int)SkillType.PoisonSpear];
         else if(unitCategory == UnitCategory.Monster)
             skillLevel = 5;
         
@@ -468,8 +468,7 @@ public class PlayerActiveSkills : MonoBehaviour {
     /// comment's factor, for example 120 for 1,2; slot 1 rises from 0.3 to 1.
     /// </summary>
     private void ExplodingSpearStats() {
-        int skillLevel = 0;
-        skillLevel = PlayerData.skillsLevel[14];
+        int skillLevel = PlayerData.skillsLevel[(int)SkillType.ExplodingSpear];
         switch(skillLevel) {
             case 1: // Range: 1,2 x vier Gegner töten 
                 explodingSpearStats[0] = 120.0f;

@@ -15,8 +15,8 @@ public class PlayerData : MonoBehaviour {
 
     public static int myActualGold;
     public static List<SkillType> myActualSkills = new List<SkillType>();
-    public static TowerType myActualTower = 0;
-    public static UnitType myActualUnit = 0;  // initial 0
+    public static TowerType myActualTower = TowerType.None;
+    public static UnitType myActualUnit = UnitType.None;
 
     public static List<int> endlessPoints = new List<int>();
 
@@ -79,7 +79,7 @@ public class PlayerData : MonoBehaviour {
 
         // Spearman units (ids 5 and 6) reuse the arrow buttons; renaming them lets the icon setup
         // match the spear skills, and the fourth button becomes the exploding spear.
-        if((int)PlayerData.myActualUnit > 4 && (int)PlayerData.myActualUnit <= 6) {
+        if(PlayerData.myActualUnit > UnitType.GoldenArcher && PlayerData.myActualUnit <= UnitType.BlackSpearman) {
             FireArrowSkill.name = "FireSpear";
             IceArrowSkill.name = "IceSpear";
             PoisonArrowSkill.name = "PoisonSpear";
@@ -96,18 +96,18 @@ public class PlayerData : MonoBehaviour {
         buttons.Add(FlameFloor);
         buttons.Add(IceWall);
 
-        towerTexture = tower.GetComponent<SpriteRenderer>() as SpriteRenderer;
+        towerTexture = tower.GetComponent<SpriteRenderer>();
         // Default sprite; it is replaced only when a different tower is selected.
         towerTexture.sprite = LightWoodenTower;
 
-        unitTexture = unit.GetComponent<SpriteRenderer>() as SpriteRenderer;
+        unitTexture = unit.GetComponent<SpriteRenderer>();
             
-        if(PlayerData.myActualTower != 0)
+        if(PlayerData.myActualTower != TowerType.None)
             SetTowerTexture(myActualTower);
         
         // Replaces the placeholder "Unit" object with the chosen prefab at the same position and
         // rotation. Id 0 keeps the placeholder.
-        if(PlayerData.myActualUnit != 0)
+        if(PlayerData.myActualUnit != UnitType.None)
             SetUnitTexture(myActualUnit);
         
         // Level 25 skips the skill icon setup.

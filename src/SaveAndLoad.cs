@@ -243,7 +243,7 @@ public static class SaveAndLoad{
 		for (int i = 1; i <= 30; i++) {
 
 			// Indexes 1 to 30; NewGameData fills 31 entries so index 30 is valid.
-			PlayerData.LevelToDifficulty[i] = ((GameDifficulty)PlayerPrefs.GetInt ("LevelToDifficulty"+i, 0));
+			PlayerData.LevelToDifficulty[i] = (GameDifficulty)PlayerPrefs.GetInt ("LevelToDifficulty"+i, 0);
 
 		}
 
@@ -366,12 +366,12 @@ public static class SaveAndLoad{
 	public static void NewGameSave(){
 
 		PlayerPrefs.SetInt ("Gold", PlayerData.myActualGold);
-		PlayerPrefs.SetInt ("Tower", 1);
+		PlayerPrefs.SetInt ("Tower", (int)TowerType.LightWoodenTower);
 		PlayerPrefs.SetInt ("TowersLevel1", 1);
-		PlayerPrefs.SetInt ("Unit", 1);
+		PlayerPrefs.SetInt ("Unit", (int)UnitType.Archer);
 		PlayerPrefs.SetInt ("UnitsLevel1", 1);
 		PlayerPrefs.SetInt ("PlayerGameLevel", 1);
-		PlayerPrefs.SetInt ("Skill0", 4);
+		PlayerPrefs.SetInt ("Skill0", (int)SkillType.NormalArrow);
 		PlayerPrefs.SetInt ("SkillsLevel4", 1);
 		PlayerPrefs.SetInt ("unitListLegth", 1);
 		PlayerPrefs.SetInt ("towerListLegth", 1);
@@ -395,8 +395,8 @@ public static class SaveAndLoad{
 		PlayerData.myActualTower = LoadMyActualTower ();
 		PlayerData.myActualUnit = LoadMyActualUnit ();
 
-		PlayerData.towers.Add (1);
-		PlayerData.units.Add (1);
+		PlayerData.towers.Add ((int)TowerType.LightWoodenTower);
+		PlayerData.units.Add ((int)UnitType.Archer);
 
 		// Must follow the Add calls, because SaveTowers reads PlayerData.towers[0].
 		SaveTowers (1);

@@ -465,7 +465,7 @@ public class Shop : MonoBehaviour {
             {
                 // Truncation happens each step, so a small base can stop growing: a base of 1
                 // stays 1 forever, since (int)(1*0.4) is 0.
-                cost += (int)((cost)*percentSkillCostModyficator);
+                cost += (int)(cost*percentSkillCostModyficator);
             }
 
             // Skills in this list are one-level purchases. Once level 1 is owned they show MAX and
@@ -605,7 +605,7 @@ public class Shop : MonoBehaviour {
         else if (elementType == ElementType.Tower) {
             for (int i = 0; i < PlayerData.towersLevel[actualSelectedTower]; i++)
             {
-                cost += (int)((cost) * percentTowerCostModyficator);
+                cost += (int)(cost * percentTowerCostModyficator);
             }
 
             if (PlayerData.towersLevel[actualSelectedTower] >= 5) {
@@ -634,7 +634,7 @@ public class Shop : MonoBehaviour {
         {
             for (int i = 0; i < PlayerData.unitsLevel[actualSelectedUnit]; i++)
             {
-                cost += (int)((cost) * percentUnitCostModyficator);
+                cost += (int)(cost * percentUnitCostModyficator);
             }
 
             if (PlayerData.unitsLevel[actualSelectedUnit] >= 2)

@@ -109,40 +109,40 @@ public class ShotScript : MonoBehaviour {
     {
         switch (PlayerData.myActualUnit)
         {
-            case (UnitType.ArmourdeArcher): 
+            case UnitType.ArmourdeArcher: 
                 {
                     damage += 1;
-                    // Index 2 here; each unit type reads its own slot of unitsLevel, and level 2
+                    // Each unit type reads its own slot of unitsLevel, and level 2
                     // or higher adds 2, e.g. a levelled GoldenArcher gets 5 + 2 = 7.
-                    if (PlayerData.unitsLevel[2] > 1)
+                    if (PlayerData.unitsLevel[(int)UnitType.ArmourdeArcher] > 1)
                         damage += 2;
                     break;
                 }
-            case (UnitType.FrostArcher):
+            case UnitType.FrostArcher:
                 {
                     damage += 3;
-                    if (PlayerData.unitsLevel[3] > 1)
+                    if (PlayerData.unitsLevel[(int)UnitType.FrostArcher] > 1)
                         damage += 2;
                     break;
                 }
-            case (UnitType.Spearman):
+            case UnitType.Spearman:
                 {
                     damage += 3;
-                    if (PlayerData.unitsLevel[5] > 1)
+                    if (PlayerData.unitsLevel[(int)UnitType.Spearman] > 1)
                         damage += 2;
                     break;
                 }
-            case (UnitType.GoldenArcher):
+            case UnitType.GoldenArcher:
                 {
                     damage += 5;
-                    if (PlayerData.unitsLevel[4] > 1)
+                    if (PlayerData.unitsLevel[(int)UnitType.GoldenArcher] > 1)
                         damage += 2;
                     break;
                 }
-            case (UnitType.BlackSpearman):
+            case UnitType.BlackSpearman:
                 {
                     damage += 7;
-                    if (PlayerData.unitsLevel[6] > 1)
+                    if (PlayerData.unitsLevel[(int)UnitType.BlackSpearman] > 1)
                         damage += 2;
                     break;
                 }

@@ -23,7 +23,7 @@ public class SpikesSkill : MonoBehaviour
         playerSkills = new PlayerSkills();
 
         //Jeśli nie mamy skilla to deaktywuj kolce.
-        if (!playerSkills.DoIHaveThisSkill(18))
+        if (!playerSkills.DoIHaveThisSkill((int)SkillType.Spikes))
             gameObject.SetActive(false);
 
         SetSpikesStats();
@@ -35,7 +35,7 @@ public class SpikesSkill : MonoBehaviour
     {
         // Level n gives n damage and 10n HP; any other level, including 0, leaves the previous
         // static values unchanged.
-        switch (PlayerData.skillsLevel[18])
+        switch (PlayerData.skillsLevel[(int)SkillType.Spikes])
         {
             case 1: 
                 {

@@ -367,7 +367,7 @@ public class TowerScript : MonoBehaviour
         }
 
         // Only raises the stored difficulty; a win on an easier setting never lowers it.
-        if ((int)PlayerData.LevelToDifficulty[PlayerData.ActualSelectedLevel] < (int)PlayerData.levelDifficulty)
+        if (PlayerData.LevelToDifficulty[PlayerData.ActualSelectedLevel] < PlayerData.levelDifficulty)
         {
             PlayerData.LevelToDifficulty[PlayerData.ActualSelectedLevel] = PlayerData.levelDifficulty;
         }
@@ -495,16 +495,16 @@ public class TowerScript : MonoBehaviour
         // Ticks every 9 seconds; the timer resets even when the skill is missing or HP is full.
         if (repairTime > 9)
         {
-            if (playerSkills.DoIHaveThisSkill(20))
+            if (playerSkills.DoIHaveThisSkill((int)SkillType.RepairCrew))
             {
                 //Jeśli gracz ma max HP,to nie leczymy.
                 if(towerHP < maxTowerHP)
                 {
                     // Heal particle spawned 120 units below the tower.
                     Instantiate(Resources.Load("Particle/Heal"), gameObject.transform.position - new Vector3(0, 120, 0), gameObject.transform.rotation);
-                    // Skill 20 level n heals n HP per tick, levels 1 to 6; other levels heal
+                    // Repair Crew level n heals n HP per tick, levels 1 to 6; other levels heal
                     // nothing.
-                    switch (PlayerData.skillsLevel[20])
+                    switch (PlayerData.skillsLevel[(int)SkillType.RepairCrew])
                     {
                         case 1: towerHP += 1; break;
                         case 2: towerHP += 2; break;

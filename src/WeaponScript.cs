@@ -72,12 +72,12 @@ public class WeaponScript : MonoBehaviour
 				// The cooldown restarts once per attack, so a double or triple shot counts as one
 				// attack.
 				shootCooldown = shootingRate;
-				// Skill 7 applies only to archers and takes priority over skills 6 and 15.
-				if(playerSkills.DoIHaveThisSkill(7) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Archer)
+				// Triple Arrows applies only to archers and takes priority over Double Arrows and Double Spears.
+				if(playerSkills.DoIHaveThisSkill((int)SkillType.TripleArrows) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Archer)
 				{
 					TrippleArrow(isEnemy);
 				}
-				else if(playerSkills.DoIHaveThisSkill(6) || playerSkills.DoIHaveThisSkill(15))
+				else if(playerSkills.DoIHaveThisSkill((int)SkillType.DoubleArrows) || playerSkills.DoIHaveThisSkill((int)SkillType.DoubleSpears))
 				{
 					DoubleArrow(isEnemy);
 				}
@@ -272,9 +272,9 @@ public class WeaponScript : MonoBehaviour
 	{
 		// Sets projectile speed from the skill level. Levels outside 1 to 5 give 1; for example,
 		// archer skill 8 at level 3 gives 1.5.
-		if (playerSkills.DoIHaveThisSkill (8) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Archer) 
+		if (playerSkills.DoIHaveThisSkill ((int)SkillType.LighterArrows) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Archer) 
 		{
-			switch (PlayerData.skillsLevel [8]) 
+			switch (PlayerData.skillsLevel [(int)SkillType.LighterArrows]) 
 			{
 			case 1:
 				MovementScript.publicArrowSpeedModyficator = 1.15f;
@@ -296,9 +296,9 @@ public class WeaponScript : MonoBehaviour
 				break;
 			}
 		}
-		else if (playerSkills.DoIHaveThisSkill (16) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Spearman) 
+		else if (playerSkills.DoIHaveThisSkill ((int)SkillType.LighterSpears) && PlayerActiveSkills.publicUnitCategory == UnitCategory.Spearman) 
 		{
-			switch (PlayerData.skillsLevel [16]) 
+			switch (PlayerData.skillsLevel [(int)SkillType.LighterSpears]) 
 			{
 			case 1:
 				MovementScript.publicArrowSpeedModyficator = 1.2f;
@@ -336,9 +336,7 @@ public class WeaponScript : MonoBehaviour
 
 		lookPosition -= transform.position;
 		// The result is in degrees, from -180 to 180. A pointer straight above the tower gives 90.
-		float shotAngle = Mathf.Atan2(lookPosition.y, lookPosition.x) * Mathf.Rad2Deg;
-
-		return shotAngle;
+		return Mathf.Atan2(lookPosition.y, lookPosition.x) * Mathf.Rad2Deg;
 	}
 
 	IEnumerator InstantiateArrowAfterTime(bool isEnemy, int arrowPositionModyficator, float seconds)
@@ -370,7 +368,7 @@ public class WeaponScript : MonoBehaviour
 		{
 			// Direction comes from this object's right vector, not from the projectile's added
 			// rotation.
-			move.direction = this.transform.right;
+			move.direction = transform.right;
 		}
 
 	}
